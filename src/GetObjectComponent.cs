@@ -1,5 +1,5 @@
 using GenWrapper;
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Grasshopper.Kernel;
 using Newtonsoft.Json.Linq;
 using System;

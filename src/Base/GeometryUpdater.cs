@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Newtonsoft.Json.Linq;
 using Rhino.Geometry;
 using Grasshopper.Kernel;
@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Rhino;
 using Grasshopper.GUI;
 using GrasshopperNorbeviaLink.Components;
-using GrasshopperNorbeviaLink.Types;
 
 namespace GrasshopperNorbeviaLink.Base
 {

@@ -2,7 +2,6 @@ using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Components;
 using GrasshopperNorbeviaLink.LocalDB;
 using GrasshopperNorbeviaLink.Properties;
-using NORBEVIA;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

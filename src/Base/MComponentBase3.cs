@@ -1188,7 +1188,7 @@ namespace GrasshopperNorbeviaLink.Base
         /// listlist is passed by value, so a list created here is not seen by the caller. The
         /// caller must pass a non-null list to get results.
         /// </summary>
-        internal void Convert(
+        internal void ConvertBoolTree(
             GH_Structure<GH_Boolean> tree, List<List<Boolean>> listlist)
         {
             foreach (var branch in tree.Branches)

@@ -1,6 +1,5 @@
 using GenWrapper;
-using GenWrapper.Extensions;
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Grasshopper;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Components;

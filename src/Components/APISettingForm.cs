@@ -1,4 +1,4 @@
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Grasshopper;
 using Newtonsoft.Json.Linq;
 using Rhino;

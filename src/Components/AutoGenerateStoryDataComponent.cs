@@ -7,12 +7,11 @@ namespace GrasshopperNorbeviaLink.Components
     using Grasshopper.Kernel;
 
     using GrasshopperNorbeviaLink.UI;
-    using GrasshopperNorbeviaLink.Forms;
     using System.Windows.Forms;
     using Grasshopper.Kernel.Types;
     using Newtonsoft.Json.Linq;
     using GrasshopperNorbeviaLink.LocalDB;
-    using GenWrapper.NorbeviaLink;
+    using static GenWrapper.NorbeviaLink;
 
     public class AutoGenerateStoryDataComponent : MToolComponentBase
     {

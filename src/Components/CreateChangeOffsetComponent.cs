@@ -4,7 +4,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Newtonsoft.Json;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Common;
 using GrasshopperNorbeviaLink.Properties;
 
 namespace GrasshopperNorbeviaLink.Components

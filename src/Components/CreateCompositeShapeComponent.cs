@@ -1,12 +1,6 @@
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Data;
-using GrasshopperNorbeviaLink.Forms;
-using GrasshopperNorbeviaLink.Grasshopper;
 using GrasshopperNorbeviaLink.Properties; 
-using NorbeviaGrasshopperBase;
-using NorbeviaGrasshopperBase.Kernels;
-using NorbeviaGrasshopperBase.Parameters;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

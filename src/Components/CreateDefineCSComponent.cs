@@ -1,8 +1,6 @@
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using NorbeviaGen;
 using System;
-using GrasshopperNorbeviaLink.Util;
 using GrasshopperNorbeviaLink.LocalDB;
 using Newtonsoft.Json.Linq;
 

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using GenWrapper.NorbeviaLink;
-using NLog;
+using static GenWrapper.NorbeviaLink;
 using Grasshopper;
 using Grasshopper.GUI.Ribbon;
 using Grasshopper.GUI;
@@ -13,10 +12,6 @@ using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 using System.Windows.Forms;
-using GrasshopperNorbeviaLink.Json;
-using GrasshopperNorbeviaLink.Json.Requests;
-using GrasshopperNorbeviaLink.Json.Responses;
-using GrasshopperNorbeviaLink.GetData;
 using GrasshopperNorbeviaLink.Base;
 
 

@@ -1,7 +1,5 @@
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Util;
-using NorbeviaGen;
 using System;
 
 namespace GrasshopperNorbeviaLink.Components

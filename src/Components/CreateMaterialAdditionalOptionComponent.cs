@@ -7,7 +7,6 @@ using Rhino.Geometry;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using GrasshopperNorbeviaLink.Models;
 
 
 namespace GrasshopperNorbeviaLink.Components

@@ -4,7 +4,6 @@ using GH_IO;
 using Grasshopper;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.NorbeviaAPI;
 using Rhino.Geometry;
 
 

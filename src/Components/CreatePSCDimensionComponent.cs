@@ -1,8 +1,6 @@
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Models;
-using Norbevia;
 using System;
 
 namespace GrasshopperNorbeviaLink.Components

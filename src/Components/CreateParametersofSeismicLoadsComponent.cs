@@ -1,5 +1,4 @@
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Params;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,4 @@
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Params;
 using System;
 using System.Drawing;
 using GrasshopperNorbeviaLink.Properties;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Classes;
 using GrasshopperNorbeviaLink.Properties;
 
 namespace GrasshopperNorbeviaLink.Components

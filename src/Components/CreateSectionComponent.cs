@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using GenWrapper;
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Data;
 using Grasshopper.Kernel.Types;
 using GrasshopperNorbeviaLink.Base;
 using GrasshopperNorbeviaLink.Properties;
-using GrasshopperNorbeviaLink.Util;
 using Newtonsoft.Json.Linq;
 using Rhino.Geometry;
 using Curve = Rhino.Geometry.Curve;
@@ -29,7 +28,7 @@ public class CreateSectionComponent: MComponentBase3
         }
 
         var apiKey = NorbeviaSettingOption.INSTANCE.APIKey;
-        var host = "https://moa.lanvofen.com/backend/python-executor";
+        var host = NorbeviaSettingOption.INSTANCE.SectionServiceURL;
 
         try
         {

@@ -1,6 +1,5 @@
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Params;
 using GrasshopperNorbeviaLink.Properties;
 using System;
 using System.Collections.Generic;

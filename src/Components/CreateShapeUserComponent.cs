@@ -1,7 +1,5 @@
 using System;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.DATA;
-using GrasshopperNorbeviaLink.SYSTEM;
 using Grasshopper.Kernel;
 
 namespace GrasshopperNorbeviaLink.Components

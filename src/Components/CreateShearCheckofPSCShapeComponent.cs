@@ -3,7 +3,6 @@ using System.Drawing;
 using GrasshopperNorbeviaLink.Base;
 using Grasshopper.Kernel;
 using Grasshopper.GUI.Canvas;
-using GrasshopperNorbeviaLink.Attributes;
 
 
 namespace GrasshopperNorbeviaLink.Components

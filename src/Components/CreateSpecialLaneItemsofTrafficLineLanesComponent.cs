@@ -2,7 +2,6 @@ using Grasshopper.Kernel;
 using System;
 using System.Collections.Generic;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Types;
 using GH_IO.Serialization;
 
 namespace GrasshopperNorbeviaLink.Components

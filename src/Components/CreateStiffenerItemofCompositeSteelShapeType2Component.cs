@@ -1,4 +1,3 @@
-using GrasshopperNorbeviaLink.Attributes;
 using GrasshopperNorbeviaLink.Base;
 using Grasshopper.Kernel;
 using System;

@@ -1,8 +1,6 @@
 using GH_IO.Serialization;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Types;
-using GrasshopperNorbeviaLink.Utility;
 using Newtonsoft.Json;
 using System;
 

@@ -1,10 +1,6 @@
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Utils;
 using GrasshopperNorbeviaLink;
 using Grasshopper.Kernel;
-using NorbeviaDataLib.Helper;
-using NorbeviaDataLib;
-using NorbeviaDataLib.Adapters.Properties;
 using Rhino.Geometry;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Grasshopper.Kernel;
-using GrasshopperNorbeviaLink.Utility;
 using GrasshopperNorbeviaLink.Properties;
 using Newtonsoft.Json.Linq;
 using System.Linq;

@@ -5,7 +5,6 @@ using System.Drawing;
 using Grasshopper.Kernel;
 using Newtonsoft.Json;
 using Rhino.Geometry;
-using static GrasshopperNorbeviaLink.AppData;
 using GrasshopperNorbeviaLink.Properties;
 
 namespace GrasshopperNorbeviaLink.Components

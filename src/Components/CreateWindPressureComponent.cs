@@ -7,31 +7,11 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Controller;
-using GrasshopperNorbeviaLink.GrasshopperNorbeviaGsaServiceReference;
-using GrasshopperNorbeviaLink.Unit.Enum;
-using GrasshopperNorbeviaLink.NorbeviaCivilNxServiceReference;
-using static GrasshopperNorbeviaLink.DataBaseManager.GsaResultDB;
 using DataTable = System.Data.DataTable;
-using GrasshopperNorbeviaLink.DataBaseManager;
-using GrasshopperNorbeviaLink.CommonData;
-using GrasshopperNorbeviaLink.Util;
-using GrasshopperNorbeviaLink.UserControls;
-using GrasshopperNorbeviaLink.Manager;
-using GrasshopperNorbeviaLink.SNSTable;
-using static GrasshopperNorbeviaLink.Component.NorbeviaSelectionComponent;
 using System.IO.Ports;
-using GrasshopperNorbeviaLink.UserControl;
 using Newtonsoft.Json;
 using Grasshopper.GUI.Gradient;
-using GrasshopperNorbeviaLink.Kernel;
-using static GrasshopperNorbeviaLink.Unit.DecimalSetting;
-using GrasshopperNorbeviaLink.NorbeviaCivilNxServiceReference2;
-using static GrasshopperNorbeviaLink.Operator;
 using Rhino;
-using GrasshopperNorbeviaLink.Models;
-using GrasshopperNorbeviaLink.Component;
-using GrasshopperNorbeviaLink.Manager3x;
 
 namespace GrasshopperNorbeviaLink.Components
 {

@@ -1,9 +1,7 @@
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
 using GrasshopperNorbeviaLink.LocalDB;
-using GrasshopperNorbeviaLink.Util;
 using Newtonsoft.Json.Linq;
-using NorbeviaGen;
 using System;
 using System.Linq;
 

@@ -1,24 +1,14 @@
 using System.Runtime.CompilerServices;
 using GenWrapper;
-using GenWrapper.D2Wrapper;
-using GenWrapper.D3Wrapper;
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Grasshopper.Kernel.Parameters;
-using GrasshopperNorbeviaLink.Components.Extends;
 using GrasshopperNorbeviaLink.LocalDB;
-using NorbeviaAPI;
-using NorbeviaAPI.DomainModel;
-using NorbeviaAPI.Modeler;
-using NorbeviaAPI.Model;
 using Newtonsoft.Json.Linq;
-using ParamStructures;
 using Rhino.Geometry;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using TreeDB;
-using static GrasshopperNorbeviaLink.Components.Util.Utility;
 
 namespace GrasshopperNorbeviaLink.Components
 {
@@ -50,6 +40,10 @@ namespace GrasshopperNorbeviaLink.Components
             ComponentId = componentId;
             CompName = compName;
         }
+
+        protected MData() { }
+
+        public MData(MData data) : this(data, data.ComponentId, data.CompName) { }
 
 
         /// <summary>
@@ -118,14 +112,22 @@ namespace GrasshopperNorbeviaLink.Components
             _params.Add(param);
         }
 
-        public void AddParameter(MParameterInputType inputType, string key, string fullname, string desc, string jKey,
+        public MParameter AddParameter(MParameterInputType inputType, string key, string fullname, string desc, string jKey = null,
             Grasshopper.Kernel.GH_ParamAccess access = Grasshopper.Kernel.GH_ParamAccess.item,
             RequireOptionEnum required = RequireOptionEnum.Required,
             object defaultValue = null, string listPath=null
             ,string cond=null // condition of valid check
             ,string replace = null // replace value with key
+            // the names another version of this method used, mapped onto the ones above
+            ,RequireOptionEnum? requireOption = null, object value = null, object defObj = null, object unit = null
+            ,string userData = null, string propkey = null, string parameterName = null, string paramPath = null, string dataPath = null, string type = null
+            ,string userFilter = null, string conditionals = null, string condition = null, string ignorename = null, string expression = null
             )
         {
+            required = requireOption ?? required;
+            defaultValue = defaultValue ?? value ?? defObj;
+            listPath = listPath ?? userData ?? propkey ?? parameterName ?? paramPath ?? dataPath ?? type;
+            cond = cond ?? userFilter ?? conditionals ?? condition ?? ignorename ?? expression;
             // An empty JSON path falls back to the parameter key, and a path ending in a backslash
             // gets the key appended, e.g. "ITEMS\0\" with key "NAME" gives "ITEMS\0\NAME".
             if (string.IsNullOrEmpty(jKey))
@@ -162,7 +164,9 @@ namespace GrasshopperNorbeviaLink.Components
                 listPath = null;
             }
 
-            AddParameter(new MParameter(inputType, key, fullname, desc, jKey, access, required, defaultValue, listPath, cond, replace));
+            var param = new MParameter(inputType, key, fullname, desc, jKey, access, required, defaultValue, listPath, cond, replace);
+            AddParameter(param);
+            return param;
         }
 
         #region Util
@@ -710,7 +714,7 @@ namespace GrasshopperNorbeviaLink.Components
         /// Initializer 역할
         /// GH -> User Editables -> Local DB / Table DB
         /// </summary>
-        internal void Update(Guid compId, int compIter)
+        internal void Update(Guid? compId, int compIter = 0)
         {
             // Records without an API key are never stored.
             if (APIKEY == null)
@@ -719,7 +723,8 @@ namespace GrasshopperNorbeviaLink.Components
             }
             lock(_lock)
             {
-                UpdateInternal(compId, compIter);
+                // No component id means the one this record belongs to.
+                UpdateInternal(compId ?? ComponentId, compIter);
             }
         }
 

@@ -1,5 +1,5 @@
 using GrasshopperNorbeviaLink.Base;
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Newtonsoft.Json.Linq;
 
 namespace GrasshopperNorbeviaLink.Components
@@ -49,7 +49,7 @@ namespace GrasshopperNorbeviaLink.Components
             _obj = MakeMObj();
             JObject post = new JObject();
             post[_obj.MObjectId.ToString()] = _obj.JSon;
-            NorbeviaCommand.Post("/DB/" + APIKEY, post, true);
+            new NorbeviaCommand().Post("/DB/" + APIKEY, post, true);
         }
         /// <summary>
         /// Elasticity, Poisson, thermal, density and mass values go inside a single-element PARAM

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NorbeviaLink;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
-using GenWrapper.NorbeviaLink;
 using System.Collections;
 using GrasshopperNorbeviaLink.Base;
-using PInvoke;
 using System.Text.RegularExpressions;
 using System.Text;
 
@@ -31,10 +28,20 @@ namespace GrasshopperNorbeviaLink.Components
 
 
         private bool _visible;
-        public MParameter(MParameterInputType inputType, string key, string fullName, string desc, string jKey = null,
+        public MParameter(MParameterInputType inputType, string key, string fullName, string desc = null, string jKey = null,
             GH_ParamAccess access = GH_ParamAccess.item, RequireOptionEnum optional = RequireOptionEnum.Required, object defaultValue = null,
-            string dropDownitemList = null, string visibleCondtion = null, string replace = null)
+            string dropDownitemList = null, string visibleCondtion = null, string replace = null,
+            // the names another version of this constructor used, mapped onto the ones above
+            string description = null, RequireOptionEnum? requireOption = null, object value = null, string userData = null, string userFilter = null,
+            string marm_string = null, GH_ParamAccess? mgha_access = null, RequireOptionEnum? mre_option = null)
         {
+            desc = desc ?? marm_string;
+            jKey = jKey ?? description;
+            access = mgha_access ?? access;
+            optional = requireOption ?? mre_option ?? optional;
+            defaultValue = defaultValue ?? value;
+            dropDownitemList = dropDownitemList ?? userData;
+            visibleCondtion = visibleCondtion ?? userFilter;
 
             // Bool2 and BoolNotButton are stored as plain Bool with a flag, so later code only
             // ever sees Bool plus GroupCheckBox or NoCheckBox.
@@ -117,6 +124,9 @@ namespace GrasshopperNorbeviaLink.Components
         public object DefaultValue { get; set; } = null;
         public string DropDownListPath { get; set; } = null;
         public string VisibleCondition { get; private set; } = null;
+        // the names another version used for DropDownListPath and VisibleCondition
+        public string ValueListSource { get => DropDownListPath; set => DropDownListPath = value; }
+        public string JsonTags { get => VisibleCondition; set => VisibleCondition = value; }
 
         public string Replace { get; set; } = null;
         public RequireOptionEnum RequireOption { get; set; } = RequireOptionEnum.Required;

@@ -17,7 +17,7 @@ namespace GrasshopperNorbeviaLink.Components
         {
             get
             {
-                if (OptionBase<Settings.NorbeviaSettingOption>.INSTANCE.ForGen)
+                if (OptionBase<NorbeviaSettingOption>.INSTANCE.ForGen)
                     return ExposureGen;
                 return ExposureCivil;
             }

@@ -4,10 +4,6 @@ using Grasshopper;
 using GrasshopperNorbeviaLink.Base;
 using Newtonsoft.Json.Linq;
 using System.Windows.Forms;
-using GenWrapper.NorbeviaLink;
-using GrasshopperNorbeviaLink.Forms;
-using NorbeviaLink.Web;
-using NorbeviaLink;
 using System.Timers;
 
 namespace GrasshopperNorbeviaLink.Components
@@ -124,6 +120,8 @@ namespace GrasshopperNorbeviaLink.Components
         public bool RealTimeUpdate { get; set; } = true;
 
         public bool ForGen { get; set; } = false;
+
+        public string SectionServiceURL { get; set; } = "https://moa.lanvofen.com/backend/python-executor";
 
 
     }

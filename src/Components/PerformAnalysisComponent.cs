@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices.ComTypes;
-using GenWrapper.NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using GrasshopperNorbeviaLink.Base;

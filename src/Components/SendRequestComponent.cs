@@ -128,7 +128,7 @@ namespace GrasshopperNorbeviaLink.Components
 
                 // The log is only sent after a request succeeds, because any exception jumps past
                 // it.
-                LogSender.SendLog(this.Name, method_type, command_mapi);
+                LogSender.SendLog(this.Name, InstanceGuid, method_type, command_mapi);
             }
             catch (Exception e)
             {

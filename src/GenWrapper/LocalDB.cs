@@ -4,7 +4,7 @@ using System.Linq;
 using Grasshopper;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
-using NorbeviaLink;
+using static GenWrapper.NorbeviaLink;
 using Rhino.Geometry.Collections;
 using System.Runtime.Remoting.Messaging;
 using Newtonsoft.Json.Linq;

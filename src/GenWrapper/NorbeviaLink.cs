@@ -79,6 +79,17 @@ namespace GenWrapper
         Model.UpdateEnd();
     }
 
+    /// <summary>
+    /// Sends the data of every component in the active document, as the Model Builder's button
+    /// does for its inputs.
+    /// </summary>
+    internal static void UpdateNow()
+    {
+      var dataList = Grasshopper.Instances.ActiveCanvas.Document.Objects
+        .OfType<GrasshopperNorbeviaLink.Base.MComponentBase3>().Select(x => x.Data).ToList();
+      GrasshopperNorbeviaLink.Base.NorbeviaModelManger.Instance.Update(dataList);
+    }
+
     internal static void Init(List<GrasshopperNorbeviaLink.Components.MData> dataList)
     {
       lock (Model)

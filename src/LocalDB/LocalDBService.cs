@@ -243,15 +243,15 @@ namespace GrasshopperNorbeviaLink.LocalDB
         }
 
         /// <summary>
-        /// Takes the write lock because autoAdd may insert a new node when none is found at the
-        /// point.
+        /// Takes the write lock because with isCheckUnique a new node is inserted when none is
+        /// found at the point.
         /// </summary>
-        internal static DBItem GetNode(Point3d pt, Guid compId, string compApiKey = null, int sttId = 0, bool autoAdd = false, bool fixId = false)
+        internal static DBItem GetNode(Point3d pt, Guid compId, string compApiKey = null, int sttId = 0, bool isCheckUnique = false, bool fixId = false)
         {
             _lock.EnterWriteLock();
             try
             {
-                return GetCurrentDB().GetNode(pt, compId, compApiKey, sttId, autoAdd, fixId);
+                return GetCurrentDB().GetNode(pt, compId, compApiKey, sttId, isCheckUnique, fixId);
             }
             finally
             {

@@ -71,11 +71,13 @@ namespace GrasshopperNorbeviaLink.UI
 
         private PointF _mousePos;
 
-        public CustomUIAttributes(GH_Component owner, Action<int, int> clickHandle, Action clickButton) : 
+        public CustomUIAttributes(GH_Component owner, Action<int, int> clickHandle, Action clickButton, string text = "Run", string spacerText = null) : 
             base(owner)
         {
             action = clickHandle;
             actionButton = clickButton;
+            buttonText = text;
+            SpacerTxtButton = spacerText;
             InitializeCollections();
         }
 

@@ -1,6 +1,5 @@
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
-using GrasshopperNorbeviaLink.Worker.Server.Army;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
