@@ -1364,6 +1364,9 @@ namespace GrasshopperNorbeviaLink.Base
                     _data = new MData(InstanceGuid, this.Name);
                     // parameter를 서브클래스가 선언하게 한다.
                     InitializeData(_data);
+                    // A "#" list path set after AddParameter (ValueListSource) expands as AddParameter's does.
+                    foreach (var p in _data.GetParameterList().Where(x => x.DropDownListPath == "#"))
+                        p.DropDownListPath = $"{_data.APIKEY}\\{p.Key}";
                     // An AUTOID toggle is added when the data requests auto ids, or when the
                     // component has an API key and its "KEY" input is optional. It is a
                     // display-only boolean that defaults to true.

@@ -26,7 +26,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Int, "KEY", "Thickness ID", "Thickness ID", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
             data.AddParameter(MParameterInputType.Text, "NAME", "Thickness Name", "Thickness Name", "", GH_ParamAccess.item, RequireOptionEnum.Required);
             data.AddParameter(MParameterInputType.Text, "TYPE", "Thickness Type", "Thickness Type", "", GH_ParamAccess.item, RequireOptionEnum.Fixed, "VALUE");
-            data.AddParameter(MParameterInputType.Bool, "bINOUT", "In-plane & Out-of-plane", "In-plane & Out-of-plane", "", GH_ParamAccess.item, RequireOptionEnum.Required, null, @"Section\Thickness\bINOUT");
+            data.AddParameter(MParameterInputType.Bool, "bINOUT", "In-plane & Out-of-plane", "In-plane & Out-of-plane", "", GH_ParamAccess.item, RequireOptionEnum.Required, null, @"SECTION\Thickness\bINOUT");
             data.AddParameter(MParameterInputType.Number, "T_IN", "In-plane Thickness", "In-plane Thickness", "", GH_ParamAccess.item, RequireOptionEnum.Required);
             // T_OUT only applies when bINOUT is true; otherwise only T_IN is given.
             data.AddParameter(MParameterInputType.Number, "T_OUT", "Out-of-plane Thickness", "Out-of-plane Thickness", "", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "bINOUT=true");

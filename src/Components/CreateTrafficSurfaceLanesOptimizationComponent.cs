@@ -7,7 +7,7 @@ namespace GrasshopperNorbeviaLink.Components
 {
     /// <summary>
     /// Builds an optimized traffic surface lane record under the SLANop key. Option lists are
-    /// looked up under the LLANop prefix, and the Lane Items input is expanded into ITEMS entries.
+    /// looked up under the LLANOP prefix, and the Lane Items input is expanded into ITEMS entries.
     /// </summary>
     public class CreateTrafficSurfaceLanesOptimizationComponent : MComponentBase3
     {
@@ -31,7 +31,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "LANE_WIDTH", "Lane Width", "Lane Width", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Required);
             // OFFSET_TYPE decides which of the next two inputs is visible: 0 shows DIVIDE_NUM and
             // 1 shows ANALYSIS_LANE_OFFSET.
-            data.AddParameter(MParameterInputType.Int, "OFFSET_TYPE", "Offset Type(Generate Analysis Lanes)", "Offset Type(Generate Analysis Lanes)", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Required, null, "LLANop\\OFFSET_TYPE_Optimization");
+            data.AddParameter(MParameterInputType.Int, "OFFSET_TYPE", "Offset Type(Generate Analysis Lanes)", "Offset Type(Generate Analysis Lanes)", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Required, null, "LLANOP\\OFFSET_TYPE_Optimization");
             data.AddParameter(MParameterInputType.Int, "DIVIDE_NUM", "Divide Number (Number of Lanes)", "Divide Number (Number of Lanes)", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "OFFSET_TYPE=0");
             data.AddParameter(MParameterInputType.Number, "ANALYSIS_LANE_OFFSET", "Analysis Lane Offset", "Analysis Lane Offset", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "OFFSET_TYPE=1");
             data.AddParameter(MParameterInputType.Number, "WHEEL_SPACE", "Wheel Spacing", "Wheel Spacing", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Required, 0);
@@ -39,7 +39,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Bool, "OPT_STRADD", "Use Straddling Lane Type", "Use Straddling Lane Type", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Optional, false);
             data.AddParameter(MParameterInputType.Number, "SKEW_START", "Skew Start", "Skew Start", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
             data.AddParameter(MParameterInputType.Number, "SKEW_END", "Skew End", "Skew End", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
-            data.AddParameter(MParameterInputType.Text, "MOVING", "Moving Direction", "Moving Direction", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Required, null, "LLANop\\MOVING");
+            data.AddParameter(MParameterInputType.Text, "MOVING", "Moving Direction", "Moving Direction", "", Grasshopper.Kernel.GH_ParamAccess.item, RequireOptionEnum.Required, null, "LLANOP\\MOVING");
             // Lane Items is a placeholder: AddUserParameter removes it and replaces it with one
             // parameter per field of each connected item.
             data.AddParameter(MParameterInputType.Data, "LANE_ITEMS", "Lane Items", "Lane Items", "", Grasshopper.Kernel.GH_ParamAccess.list, RequireOptionEnum.Required);

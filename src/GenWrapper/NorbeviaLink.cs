@@ -1259,21 +1259,18 @@ namespace GenWrapper
     public class NorbeviaCommand
     {
       public StringBuilder _log = new StringBuilder();
-      private string Url { get; }
+      private readonly string _url;
+      private string Url => string.IsNullOrEmpty(_url) ? GrasshopperNorbeviaLink.OptionBase<GrasshopperNorbeviaLink.Components.NorbeviaSettingOption>.INSTANCE.APIURL : _url;
       private string MApiKey => GrasshopperNorbeviaLink.OptionBase<GrasshopperNorbeviaLink.Components.NorbeviaSettingOption>.INSTANCE.APIKey;
 
       static object Lock = new object();
       /// <summary>
-      /// An empty url falls back to the URL from settings, read once at construction. The API key
-      /// is re-read from settings on every request.
+      /// An empty url falls back to the URL from settings. Both it and the API key are re-read
+      /// from settings on every request, so a shared command follows a change of settings.
       /// </summary>
       public NorbeviaCommand(string url = "")
       {
-        Url = url;
-        if(string.IsNullOrEmpty(Url))
-        {
-          Url = GrasshopperNorbeviaLink.OptionBase<GrasshopperNorbeviaLink.Components.NorbeviaSettingOption>.INSTANCE.APIURL;
-        }
+        _url = url;
       }
       /// <summary>
       /// Returns true with an empty object when the server answers with an empty message, and false

@@ -932,8 +932,8 @@ namespace GrasshopperNorbeviaLink.UI
 
         private void RenderButton(GH_Canvas canvas, Graphics graphics, GH_CanvasChannel channel)
         {
-            // Drawing happens only on the Wires channel, so the controls appear once per frame.
-            if (channel != GH_CanvasChannel.Wires)
+            // Drawing happens only on the Objects channel, over the component body, once per frame.
+            if (channel != GH_CanvasChannel.Objects)
                 return;
 
             var font = UIHelper.GetScaledFont(GH_FontServer.Standard);
@@ -1012,7 +1012,7 @@ namespace GrasshopperNorbeviaLink.UI
 
         private void RenderDropDown(GH_Canvas canvas, Graphics graphics, GH_CanvasChannel channel)
         {
-            if (channel != GH_CanvasChannel.Wires)
+            if (channel != GH_CanvasChannel.Objects)
                 return;
                 
             Font smallFont = UIHelper.GetScaledFont(GH_FontServer.Small);
