@@ -14,8 +14,7 @@ namespace GrasshopperNorbeviaLink.Tests
     [Collection("NorbeviaSettings")]
     public class ComponentBaseTests : IDisposable
     {
-        // Its set-up starts the API stand-in on a free port and points the settings at it.
-        readonly NorbeviaServerTests _server = new NorbeviaServerTests();
+        readonly ApiServer _server = new ApiServer();
         readonly GH_Document _doc = new GH_Document();
 
         public ComponentBaseTests() => Instances.ActiveCanvas.Document = _doc;
@@ -35,12 +34,6 @@ namespace GrasshopperNorbeviaLink.Tests
         {
             Assert.Empty(component.RuntimeMessages(GH_RuntimeMessageLevel.Error));
             return ((MDataGoo)component.Params.Output[0].VolatileData.AllData(true).First()).Value.JSon;
-        }
-
-        static JObject Table(string key)
-        {
-            new NorbeviaCommand().Get("/DB/" + key, out var json);
-            return (JObject)json[key];
         }
 
         [Fact]
@@ -93,11 +86,11 @@ namespace GrasshopperNorbeviaLink.Tests
             new NorbeviaCommand().Post("/DB/NODE", JObject.Parse(@"{""7"": {""X"": 0, ""Y"": 0, ""Z"": 0}, ""8"": {""X"": 1, ""Y"": 0, ""Z"": 0}}"));
             var delete = Place<CreateDeleteComponent2>(("Command", "NODE"), ("IDs", "7"));
             _doc.NewSolution(false);
-            Assert.Equal(2, Table("NODE").Count);
+            Assert.Equal(2, ApiServer.Table("NODE").Count);
 
             delete.OnButtonClick();
 
-            Assert.Equal(new[] { "8" }, Table("NODE").Properties().Select(p => p.Name));
+            Assert.Equal(new[] { "8" }, ApiServer.Table("NODE").Properties().Select(p => p.Name));
             Assert.Equal("True", delete.Params.Output.First(p => p.Name == "Result").VolatileData.AllData(true).Single().ToString());
         }
 
@@ -106,12 +99,12 @@ namespace GrasshopperNorbeviaLink.Tests
         {
             Place<CreateNodeComponent>(("Coordinate", new Point3d(2, 3, 4)));
             _doc.NewSolution(false);
-            Assert.Empty(Table("NODE"));
+            Assert.Empty(ApiServer.Table("NODE"));
 
             Place<UpdateComponent>(("UpdateNow", true));
             _doc.NewSolution(false);
 
-            var node = (JObject)Table("NODE").Properties().Single().Value;
+            var node = (JObject)ApiServer.Table("NODE").Properties().Single().Value;
             Assert.Equal(new[] { 2.0, 3, 4 }, new[] { (double)node["X"], (double)node["Y"], (double)node["Z"] });
         }
     }

@@ -8,11 +8,7 @@ using Xunit;
 
 namespace GrasshopperNorbeviaLink.Tests
 {
-    // ForGen is a process-wide setting: run alone, not beside other test classes.
-    [CollectionDefinition("ForGen setting", DisableParallelization = true)]
-    public class ForGenSettingCollection { }
-
-    [Collection("ForGen setting")]
+    [Collection("NorbeviaSettings")]
     public class ComponentPlacementTests
     {
         // Places every exported component as the canvas does (construct, then the document asks for

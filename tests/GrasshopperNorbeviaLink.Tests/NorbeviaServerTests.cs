@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using GrasshopperNorbeviaLink.Components;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -10,28 +8,12 @@ using static GenWrapper.NorbeviaLink;
 
 namespace GrasshopperNorbeviaLink.Tests
 {
-    // The plug-in's API URL and key are process-wide settings: run alone, not beside other test classes.
-    [CollectionDefinition("API settings", DisableParallelization = true)]
-    public class ApiSettingsCollection { }
-
-    [Collection("API settings")]
+    [Collection("NorbeviaSettings")]
     public class NorbeviaServerTests : IDisposable
     {
-        readonly NorbeviaServer.Server _server;
+        readonly ApiServer _server = new ApiServer();
 
-        public NorbeviaServerTests()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _server = new NorbeviaServer.Server(port, "test-key");
-            _server.Start();
-            NorbeviaSettingOption.INSTANCE.APIURL = $"http://127.0.0.1:{port}";
-            NorbeviaSettingOption.INSTANCE.APIKey = "test-key";
-        }
-
-        public void Dispose() => _server.Stop();
+        public void Dispose() => _server.Dispose();
 
         [Fact]
         public void PostedRecordIsReadBackAndDeleteRemovesIt()
