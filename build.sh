@@ -6,6 +6,7 @@ cd "$(dirname "$0")"
 dotnet build GrasshopperNorbeviaLink.sln -nologo -v q
 if [ "${1:-}" = test ]; then
   export MONO_IOMAP=all
+  export XDG_DATA_HOME="$(mktemp -d)"   # the plug-in's settings folder: the tests start from the defaults
   runner="$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe"
   results="$(mktemp)"
   rc=0
