@@ -780,6 +780,11 @@ namespace GrasshopperNorbeviaLink.Base
                                 p.SetValue(item);
                                 setted = true;
                             }
+                            else if (attr != null && attr.DlgValue != null && attr.DlgValue.ContainsKey(p.Key))
+                            {
+                                p.SetValue(attr.DlgValue[p.Key]);
+                                setted = true;
+                            }
                             else
                             {
                                 if (p.DefaultValue != null)
@@ -1230,6 +1235,8 @@ namespace GrasshopperNorbeviaLink.Base
                 (x.IsConditional == false || x.Visible == true)).ToList();
             items = items.Where(x => x.NoCheckBox == false).ToList();
 
+            // Set first, so the action(0, 0) of UpdateCurrentValue reveals the conditional inputs of the defaults.
+            m_attributes = attr;
             if (items.Count > 0)
             {
                 foreach (var pm in items)
@@ -1239,8 +1246,6 @@ namespace GrasshopperNorbeviaLink.Base
 
                 attr.UpdateCurrentValue();
             }
-
-            m_attributes = attr;
         }
 
         private void SelectionChanged(Int32 arg1, Int32 arg2)

@@ -167,7 +167,7 @@ namespace GrasshopperNorbeviaLink.Components
                         }
                     }");
 
-                    mCmd.Put("/DB/STOR", defaultStory);
+                    mCmd.Put("/DB/STOR", defaultStory, false);
                 }
 
                 // Split URL

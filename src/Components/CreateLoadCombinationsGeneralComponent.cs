@@ -36,7 +36,7 @@ namespace GrasshopperNorbeviaLink.Components
                 case "SRC":
                     data.APIKEY = "LCOM-SRC"; break;
                 case "SEISMIC":
-                    data.APIKEY = "LCOM-SIESMIC"; break;
+                    data.APIKEY = "LCOM-SEISMIC"; break;
             }
         }
 

@@ -60,6 +60,8 @@ namespace GrasshopperNorbeviaLink.Components
             var parameters = Data.GetParameterList();
             var attr = new CustomUIAttributes(this, SelectionChanged, OnButtonClick);
             
+            // Set first, so the action(0, 0) of UpdateCurrentValue gives Data the default selections.
+            m_attributes = attr;
             // Conditional parameters are shown only while they are visible.
             var dropDownList = parameters
                 .Where(x => x.IsDropDownList && (!x.IsConditional || x.Visible))
@@ -79,8 +81,6 @@ namespace GrasshopperNorbeviaLink.Components
                 // Load saved values if reopening a file
                 attr.UpdateCurrentValue();
             }
-
-            m_attributes = attr;
         }
                 
         private void SelectionChanged(int arg1, int arg2)

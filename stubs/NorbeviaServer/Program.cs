@@ -171,12 +171,22 @@ namespace NorbeviaServer
       return all.Where(p => ids.Contains(int.Parse(p.Name)));
     }
 
+    static readonly Dictionary<string, string> DefaultColumns = new Dictionary<string, string>
+    {
+      ["STORYWEIGHT"] = "Story,Level,Truss,Beam,Membrane,Plate,Wall,Solid,Sum",
+      ["ELEMENTWEIGHT"] = "No,Type,No,Name,No,Name,No,Name,Type,Value,UnitWeight,TotalWeight",
+      ["STORY_SHEAR_FOR_RS"] = "Story,Level,Spectrum,Inertia Force/X,Inertia Force/Y,Shear Force/Spring Reactions/X,Shear Force/Spring Reactions/Y,"
+        + "Shear Force/Without Spring/X,Shear Force/Without Spring/Y,Shear Force/With Spring/X,Shear Force/With Spring/Y,Eccentricity,Story Force,Eccentric Moment",
+    };
+
     // Writes {"<TABLE_NAME>": {"HEAD": ["Index", COMPONENTS...], "DATA": [[...]]}} to EXPORT_PATH: one row per
     // story, element (per element node when Node or Part is asked) or node, times the load cases and modes asked.
     JToken Table(JObject arg)
     {
       string path = (string)arg["EXPORT_PATH"] ?? throw new Exception("EXPORT_PATH is missing");
       var comps = Strings(arg["COMPONENTS"]);
+      // The story and weight tables send no COMPONENTS: the program answers its whole column set.
+      if (comps.Count == 0 && DefaultColumns.TryGetValue((string)arg["TABLE_TYPE"] ?? "", out var all)) comps = all.Split(',').ToList();
       var cols = comps.Select(x => x.ToUpper().Replace(" ", "")).ToList();
       bool Has(params string[] names) => names.Any(cols.Contains);
       var sel = arg["NODE_ELEMS"] as JObject;

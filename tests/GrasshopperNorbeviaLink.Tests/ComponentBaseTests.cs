@@ -51,7 +51,7 @@ namespace GrasshopperNorbeviaLink.Tests
         [Fact]
         public void MComponentBaseMVHL_VehicleRecordCarriesItsFixedDesignCode()
         {
-            var vehicle = Place<CreateVehiclesKSCELSD15Component>(("Vehicular Load Name", "V1"));
+            var vehicle = Place<CreateVehiclesKSCELSD15Component>(("Vehicular Load Name", "V1"), ("Length of Lane Load", 30.0));
             _doc.NewSolution(false);
 
             var json = Record(vehicle);
