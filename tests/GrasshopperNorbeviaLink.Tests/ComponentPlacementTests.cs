@@ -12,7 +12,7 @@ namespace GrasshopperNorbeviaLink.Tests
     public class ComponentPlacementTests
     {
         // Places every exported component as the canvas does (construct, then the document asks for
-        // its attributes); each dropdown list the component opens must exist in DB/GENDB and parse.
+        // its attributes and icon); each dropdown list the component opens must exist in DB/GENDB and parse.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -37,6 +37,7 @@ namespace GrasshopperNorbeviaLink.Tests
                         var component = (GH_Component)Activator.CreateInstance(t);
                         doc.AddObject(component, false);
                         if (component.Attributes == null) failures.Add(t.Name + ": no attributes");
+                        if (component.Icon_24x24 == null) failures.Add(t.Name + ": no icon");
                     }
                     catch (Exception e)
                     {
