@@ -1371,7 +1371,7 @@ namespace GrasshopperNorbeviaLink.Base
                     InitializeData(_data);
                     // A "#" list path set after AddParameter (ValueListSource) expands as AddParameter's does.
                     foreach (var p in _data.GetParameterList().Where(x => x.DropDownListPath == "#"))
-                        p.DropDownListPath = $"{_data.APIKEY}\\{p.Key}";
+                        p.DropDownListPath = _data.ExpandListPath(p.DropDownListPath, p.Key);
                     // An AUTOID toggle is added when the data requests auto ids, or when the
                     // component has an API key and its "KEY" input is optional. It is a
                     // display-only boolean that defaults to true.

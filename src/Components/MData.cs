@@ -147,16 +147,7 @@ namespace GrasshopperNorbeviaLink.Components
                 }
             }
 
-            // "O" is the whole list path, while "#" is replaced inside a longer path; both expand
-            // to APIKEY\key, e.g. "NODE\TYPE".
-            if (listPath == "O")
-            {
-                listPath = $"{APIKEY}\\{key}";
-            }
-            else if (listPath != null && listPath.Contains("#")) // 'O' can be replaced in the string
-            {
-                listPath = listPath.Replace("#", $"{APIKEY}\\{key}");
-            }
+            listPath = ExpandListPath(listPath, key);
 
             // Fixed parameters never get a dropdown list, even if a list path was given.
             if (required == RequireOptionEnum.Fixed)
@@ -167,6 +158,23 @@ namespace GrasshopperNorbeviaLink.Components
             var param = new MParameter(inputType, key, fullname, desc, jKey, access, required, defaultValue, listPath, cond, replace);
             AddParameter(param);
             return param;
+        }
+
+        /// <summary>
+        /// "O" is the whole list path, while "#" is replaced inside a longer path; both expand
+        /// to APIKEY\key, e.g. "NODE\TYPE".
+        /// </summary>
+        internal string ExpandListPath(string listPath, string key)
+        {
+            if (listPath == "O")
+            {
+                listPath = $"{APIKEY}\\{key}";
+            }
+            else if (listPath != null && listPath.Contains("#")) // 'O' can be replaced in the string
+            {
+                listPath = listPath.Replace("#", $"{APIKEY}\\{key}");
+            }
+            return listPath;
         }
 
         #region Util
