@@ -8,7 +8,8 @@ using GrasshopperNorbeviaLink.Components;
 namespace GrasshopperNorbeviaLink.UI
 {
     /// <summary>
-    /// The value dialog: a box per parameter (dropdowns are picked on the canvas), filled from ValueDic.
+    /// The value dialog: a box per parameter a user may type (not a dropdown, which is picked on the canvas, and
+    /// not a fixed or hidden one), filled from ValueDic.
     /// OK returns the typed values by key; a box left empty drops its key.
     /// </summary>
     public class SheetInputForm : Form
@@ -24,7 +25,7 @@ namespace GrasshopperNorbeviaLink.UI
             Text = Component?.Name;
             AutoSize = true;
             var table = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Fill };
-            foreach (var p in Parameters.Where(x => !x.IsDropDownList))
+            foreach (var p in Parameters.Where(x => !x.IsDropDownList && !x.IsHide && (!x.IsConditional || x.Visible)))
             {
                 var box = new TextBox { Width = 160 };
                 if (ValueDic != null && ValueDic.TryGetValue(p.Key, out var v))

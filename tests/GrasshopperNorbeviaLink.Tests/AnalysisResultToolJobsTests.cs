@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GH_IO.Serialization;
+using Grasshopper;
+using Grasshopper.GUI.Canvas;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Components;
 using GrasshopperNorbeviaLink.UI;
@@ -186,6 +190,61 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal("Eigen Vectors Number of frequencies[12]", copy.Params.Input[0].Name);
                 var json = ((MDataGoo)copy.Params.Output[0].VolatileData.AllData(true).Single()).Value.JSon;
                 Assert.Equal(@"{""TYPE"":""LANCZOS"",""iFREQ"":12,""bMINMAX"":false,""bSTRUM"":false}", json.ToString(Newtonsoft.Json.Formatting.None));
+            }
+        }
+
+        [Fact]
+        public void Job18CheckboxClickFlipsTheValueTheInputsAndTheRecord()
+        {
+            using (new ApiServer())
+            {
+                ApiServer.RunHost(@"{ ""components"": [ { ""id"": ""th"", ""type"": ""Thickness"", ""inputs"": { ""NAME"": ""T1"", ""T_IN"": 0.2, ""T_OUT"": 0.3 } } ] }");
+                var th = GrasshopperHost.Program.Placed["th"];
+                Assert.Contains("T_OUT", th.Params.Input.Select(p => p.NickName));
+
+                // A click on the In/Out checkbox, through the attributes' own mouse events.
+                var attr = (CustomUIAttributes)th.Attributes;
+                attr.ExpireLayout();
+                attr.PerformLayout();
+                const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+                var rows = (List<InputRow>)typeof(CustomUIAttributes).GetField("inputRows", field).GetValue(attr);
+                var row = rows.FindIndex(r => r.Inputs.Any(i => i.Key == "bINOUT"));
+                var col = rows[row].Inputs.FindIndex(i => i.Key == "bINOUT");
+                var box = ((List<List<ControlBounds>>)typeof(CustomUIAttributes).GetField("controlBoundsGrid", field).GetValue(attr))[row][col].ButtonBounds;
+                var click = new GH_CanvasMouseEvent(new PointF(box.X + box.Width / 2, box.Y + box.Height / 2), MouseButtons.Left);
+                attr.RespondToMouseDown(Instances.ActiveCanvas, click);
+                attr.RespondToMouseUp(Instances.ActiveCanvas, click);
+                Assert.True(th.OnPingDocument().SolveUntilQuiet(10000));
+
+                Assert.DoesNotContain("T_OUT", th.Params.Input.Select(p => p.NickName));
+                var json = ((MDataGoo)th.Params.Output[0].VolatileData.AllData(true).Single()).Value.JSon;
+                Assert.False((bool)json["bINOUT"]);
+                Assert.Null(json["T_OUT"]);
+            }
+        }
+
+        [Fact]
+        public void Job18SheetDialogListsOnlyWhatAUserMayType()
+        {
+            using (new ApiServer())
+            {
+                ApiServer.RunHost(@"{ ""components"": [ { ""id"": ""th"", ""type"": ""Thickness"", ""dropdowns"": { ""bINOUT"": ""false"" } } ] }");
+                var th = (CreateThicknessComponent)GrasshopperHost.Program.Placed["th"];
+                string[] labels = null;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<SheetInputForm>().FirstOrDefault();
+                    if (form == null) return;
+                    timer.Stop();
+                    labels = All(form).OfType<Label>().Select(l => l.Text).ToArray();
+                    form.DialogResult = DialogResult.Cancel;
+                };
+                timer.Start();
+                ((CustomUIAttributes)th.Attributes).PickFromDialog(th);
+
+                // Not the fixed Thickness Type, nor the Out-of-plane Thickness that the unchecked In/Out hides.
+                Assert.Equal(new[] { "Thickness ID", "Thickness Name", "In-plane Thickness", "Plate Offset Option", "Local z direction offset value" }, labels);
             }
         }
     }
