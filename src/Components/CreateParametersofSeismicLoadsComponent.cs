@@ -96,12 +96,10 @@ namespace GrasshopperNorbeviaLink.Components
         protected override void AddUserParameter(MData data)
         {
             var method = data.GetValue("METHOD") as string;
-            // Missing or non-text SZ and EPA default to zone "1" and factor "0.22", which are keys
-            // present in both tables.
+            // Missing or non-text SZ and a missing EPA default to zone "1" and factor "0.22",
+            // which are keys present in both tables.
             var sz = (data.GetValue("SZ") as string) ?? "1";
-            // A numeric EPA value fails the string cast and becomes "0.22", so only text input
-            // selects the 0.14 rows.
-            var epa = (data.GetValue("EPA") as string) ?? "0.22";
+            var epa = (data.GetValue("EPA") as double?)?.ToString(System.Globalization.CultureInfo.InvariantCulture) ?? "0.22";
 
             if (method == "RES_DISP")
             {
