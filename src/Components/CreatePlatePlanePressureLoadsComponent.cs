@@ -76,8 +76,8 @@ namespace GrasshopperNorbeviaLink.Components
                     foreach (MParameter pm in oParameterList)
                     {
                         // Parameters without a value are not cloned, so later items only inherit
-                        // settings the user actually filled in.
-                        if (pm.Value != null && pm.JKey.ToUpper().StartsWith("ITEMS"))
+                        // settings the user actually filled in; display-only ones are not sent.
+                        if (pm.Value != null && pm.JKey.ToUpper().StartsWith("ITEMS") && pm.RequireOption != RequireOptionEnum.DisplayOnly)
                         {
                             var jKey = pm.JKey.Replace("ITEMS\\0", $"ITEMS\\{i}");
                             data.AddParameter(new MParameter(pm.InputType, $"{pm.Key}_LT{i.ToString()}", "", "", jKey, GH_ParamAccess.item)

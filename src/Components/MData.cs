@@ -869,10 +869,13 @@ namespace GrasshopperNorbeviaLink.Components
                 }
             }
 
-            // A nonzero sub-id requires JSON to have an ITEMS array with at least one element.
+            // A nonzero sub-id requires JSON to have an ITEMS array with at least one element; the
+            // items are numbered from it, e.g. sub-id 2 gives three items the IDs 2, 3 and 4.
             if (subId != 0)
             {
-                (JSon["ITEMS"] as JArray)[0]["ID"] = subId;
+                var items = JSon["ITEMS"] as JArray;
+                for (int n = 0; n < items.Count; n++)
+                    items[n]["ID"] = subId + n;
             }
             Key = idKey;
             SubID = subId;
