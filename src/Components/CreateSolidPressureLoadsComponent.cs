@@ -134,7 +134,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "VECTORS1", "Vector Y", "Vector Y", "ITEMS\\0\\VECTORS\\1", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "DIRECTION=VECTOR");
             data.AddParameter(MParameterInputType.Number, "VECTORS2", "Vector Z", "Vector Z", "ITEMS\\0\\VECTORS\\2", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "DIRECTION=VECTOR");
             data.AddParameter(MParameterInputType.Bool, "OPT_PROJECTION", "Projection Option", "Projection Option", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Optional, false, ignorename: "DIRECTION=GX|GY|GZ");
-            data.AddParameter(MParameterInputType.Bool, "UNIFORM", "Uniform Load", "Uniform Load", "", GH_ParamAccess.item, RequireOptionEnum.Required, true, ignorename: "LOADTYPE=1");
+            data.AddParameter(MParameterInputType.Bool, "UNIFORM", "Uniform Load", "Uniform Load", "", GH_ParamAccess.item, RequireOptionEnum.DisplayOnly, true, ignorename: "LOADTYPE=1");
             // FORCE1..4 and the *_UNI set write to the same FORCES slots; the ignorename condition
             // on UNIFORM decides which set applies.
             data.AddParameter(MParameterInputType.Number, "FORCE1", "P1", "P1", "ITEMS\\0\\FORCES\\1", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "UNIFORM=FALSE");
