@@ -1,4 +1,5 @@
 using System.Linq;
+using GrasshopperNorbeviaLink.Components;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using static GenWrapper.NorbeviaLink;
@@ -38,6 +39,46 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal(0.2, (double)item["I_END"]);
                 Assert.Equal(new[] { 1, 2 }, ApiServer.Table("NBOF")["1"]["KEY_NODE_ITEMS"].Values<int>());
                 Assert.Equal(new[] { 1.0, 0.5 }, ApiServer.Table("LTOM")["1"]["vLC"].Select(v => (double)v["FACTOR"]));
+            }
+        }
+
+        // Seismic parameters look up the row of the EPA given (a Number, once read as text, so always the 0.22 row).
+        // Items of a stored pressure load type carry serial IDs on from the element's earlier load (once 0 past
+        // the first) and no display-only Edge Face; the solid version's Uniform choice stays off the record.
+        [Fact]
+        public void Job7_SeismicParametersAndPressureLoadTypesSendTheirOwnValues()
+        {
+            using (new ApiServer())
+            {
+                try
+                {
+                    ApiServer.RunHost(@"{'settings': {'ForGen': true}, 'components': [
+                        {'id': 'posl', 'type': 'Parameters of Seismic Loads', 'inputs': {'NAME': 'S', 'EPA': 0.14, 'IF': 1, 'RMF': 1},
+                         'dropdowns': {'METHOD': 'RES_DISP', 'SZ': '1'}},
+                        {'id': 'i1', 'type': 'Pressure Load Item', 'inputs': {'LOADCASENAME': 'DL', 'LOAD_P1': 5}, 'dropdowns': {'LOADTYPE': 'Uniform'}},
+                        {'id': 'i2', 'type': 'Pressure Load Item', 'inputs': {'LOADCASENAME': 'LL', 'LOAD_P1': 6}, 'dropdowns': {'LOADTYPE': 'Uniform'}},
+                        {'id': 'i3', 'type': 'Pressure Load Item', 'inputs': {'LOADCASENAME': 'WL', 'LOAD_P1': 7}, 'dropdowns': {'LOADTYPE': 'Uniform'}},
+                        {'id': 'pt', 'type': 'Define Pressure Load Type', 'inputs': {'KEY': 1, 'NAME': 'PT', 'DESC': 'three'},
+                         'dropdowns': {'ELEM_TYPE': 'Plate/Plane Stress(Face)'}, 'wires': {'LOADITEMS': ['i1:PressureLoadItem', 'i2:PressureLoadItem', 'i3:PressureLoadItem']}},
+                        {'id': 'pd', 'type': 'Plate Plane Pressure Loads', 'inputs': {'KEY': 1, 'LCNAME': 'DL', 'FORCE0': 2}, 'dropdowns': {'LOADTYPE': '1'}},
+                        {'id': 'pl', 'type': 'Plate Plane Pressure Loads', 'inputs': {'KEY': 1, 'LOADTYPENAME': 'PT'}, 'dropdowns': {'LOADTYPE': '2'}},
+                        {'id': 'sd', 'type': 'Solid Pressure Loads', 'inputs': {'KEY': 2, 'LCNAME': 'DL', 'FORCE0_UNI': 3}, 'dropdowns': {'LOADTYPE': '1'}},
+                        {'id': 'sl', 'type': 'Solid Pressure Loads', 'inputs': {'KEY': 2, 'LOADTYPENAME': 'PT'}, 'dropdowns': {'LOADTYPE': '2'}},
+                        {'id': 'mb', 'type': 'Norbevia Model Builder', 'wires': {'DATA1': ['posl:ParametersofSeismicLoads', 'pt:DefinePressureLoadType',
+                         'pd:PlatePlanePressureLoads', 'pl:PlatePlanePressureLoads', 'sd:SolidPressureLoads', 'sl:SolidPressureLoads']}}],
+                      'actions': ['solve', 'click mb', 'solve']}".Replace('\'', '"'));
+                }
+                finally { NorbeviaSettingOption.INSTANCE.ForGen = false; NorbeviaSettingOption.INSTANCE.Write(); }
+
+                var posl = ApiServer.Table("POSL")["1"];
+                Assert.Equal(new[] { 0.26133, 0.0784 }, new[] { (double)posl["SDS"], (double)posl["SD1"] });
+                var pres = ApiServer.Table("PRES");
+                foreach (var key in new[] { "1", "2" })
+                {
+                    Assert.Equal(new[] { 1, 2, 3, 4 }, pres[key]["ITEMS"].Select(i => (int)i["ID"]).OrderBy(i => i));
+                    Assert.Equal(new[] { "ITEMS" }, ((JObject)pres[key]).Properties().Select(p => p.Name));
+                }
+                Assert.All(pres["1"]["ITEMS"], i => Assert.Null(i["EDGE_FACE"]));
             }
         }
 
