@@ -155,10 +155,8 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "AMP_Add"                , "Phi factor"                                , "Phi factor"     , "VEH_EUROCODE\\AMP"   , GH_ParamAccess.item , RequireOptionEnum.Optional , null , "" , @"Add_USER_Def=TRUE, USER_LOAD_TYPE_Add = LoadModel1" );
 
             //LoadModel2, 4 
-            data.AddParameter(MParameterInputType.Number, "POINT_LOAD_2"           , "Truck Load - P#"       , "Truck Load - P#"       , ""                                    , GH_ParamAccess.list , RequireOptionEnum.Required     , null    , "" , @"Add_USER_Def=TRUE, USER_LOAD_TYPE = LoadModel2,4" );
-            // This condition uses USER_LOAD_TYPE, which is the key path, whereas the Load Model 1
-            // inputs above use the name USER_LOAD_TYPE_Add.
-            data.AddParameter(MParameterInputType.Number, "POINT_DIST_2"           , "Truck Load - D#"       , "Truck Load - D#"       , ""                                    , GH_ParamAccess.list , RequireOptionEnum.Required     , null    , "" , "Add_USER_Def=TRUE, USER_LOAD_TYPE = LoadModel2,4");
+            data.AddParameter(MParameterInputType.Number, "POINT_LOAD_2"           , "Truck Load - P#"       , "Truck Load - P#"       , ""                                    , GH_ParamAccess.list , RequireOptionEnum.Required     , null    , "" , @"Add_USER_Def=TRUE, USER_LOAD_TYPE_Add = LoadModel2,4" );
+            data.AddParameter(MParameterInputType.Number, "POINT_DIST_2"           , "Truck Load - D#"       , "Truck Load - D#"       , ""                                    , GH_ParamAccess.list , RequireOptionEnum.Required     , null    , "" , "Add_USER_Def=TRUE, USER_LOAD_TYPE_Add = LoadModel2,4");
 
 
             #endregion
