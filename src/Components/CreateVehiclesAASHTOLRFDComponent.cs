@@ -120,6 +120,7 @@ namespace GrasshopperNorbeviaLink.Components
         /// </summary>
         protected override void AddUserParameter(MData data)
         {
+            base.AddUserParameter(data);
             // === 기존 변수값 가져오기 (UserInput 또는 Grasshopper 연결 모두 처리) ===
 
             List<double> pointLoadList = new List<double>();

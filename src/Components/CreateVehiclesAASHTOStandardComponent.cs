@@ -72,6 +72,7 @@ namespace GrasshopperNorbeviaLink.Components
         /// </summary>
         protected override void AddUserParameter(MData data)
         {
+            base.AddUserParameter(data);
             // Extract values from POINT_LOAD and POINT_DIST
             List<double> pointLoadValues = new List<double>();
             var pointLoadObj = data.GetValue("POINT_LOAD");

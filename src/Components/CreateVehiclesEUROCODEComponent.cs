@@ -171,6 +171,7 @@ namespace GrasshopperNorbeviaLink.Components
         /// </summary>
         protected override void AddUserParameter(MData data)
         {
+            base.AddUserParameter(data);
             // --- START: 리스트 입력(0..m) 수동 파라미터 생성 ---
             // "POINT_LOAD_2"와 "POINT_DIST_2"는 리스트이므로 IList로 수신합니다.
 

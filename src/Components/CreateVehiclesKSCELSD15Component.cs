@@ -138,6 +138,7 @@ namespace GrasshopperNorbeviaLink.Components
         /// </summary>
         protected override void AddUserParameter(MData data)
         {
+            base.AddUserParameter(data);
             #region Load User Added Point
             List<double> POINT_LOAD = new List<double>();
             object POINT_LOADValue = data.GetValue("POINT_LOAD");

@@ -92,6 +92,7 @@ namespace GrasshopperNorbeviaLink.Components
         /// </summary>
         protected override void AddUserParameter(MData data)
         {
+            base.AddUserParameter(data);
             // POINT_LOAD와 POINT_DIST 파라미터가 리스트로 입력되었는지 확인
             List<double> pointLoads = new List<double>();
             // The value may arrive as a list, a single double or text, so each form is handled

@@ -51,6 +51,7 @@ namespace GrasshopperNorbeviaLink.Tests
         [Fact]
         public void MComponentBaseMVHL_VehicleRecordCarriesItsFixedDesignCode()
         {
+            Place<CreateMovingLoadCodeComponent>(); // the base checks the vehicle against this code, its first choice KSCE-LSD15
             var vehicle = Place<CreateVehiclesKSCELSD15Component>(("Vehicular Load Name", "V1"), ("Length of Lane Load", 30.0));
             _doc.NewSolution(false);
 
