@@ -1,4 +1,5 @@
 using System.Linq;
+using Grasshopper.Kernel;
 using Xunit;
 
 namespace GrasshopperNorbeviaLink.Tests
@@ -45,6 +46,31 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal(new[] { 1.2, 1, 0.85, 0.65 }, mv["SCALE_FACTORS"].Values<double>());
                 Assert.Equal("HL93", (string)mv["SUB_LOAD_DATAS"][0]["VEHICLE_NAME"]);
                 Assert.Equal(0.75, (double)ApiServer.Table("DYLA")["1"]["FACTOR"]);
+            }
+        }
+
+        // Eurocode Load Model 2,4 shows its axle inputs (their condition named the JSON path USER_LOAD_TYPE), and every
+        // vehicle first checks the model's moving load code through its base (the overrides never called it).
+        [Fact]
+        public void Job10_VehiclesShowTheirAxlesAndCheckTheMovingLoadCode()
+        {
+            using (new ApiServer())
+            {
+                Run(@"{'id': 'ko', 'type': 'Vehicles - Korea', 'inputs': {'VEHICLE_LOAD_NAME': 'K1'}}", "'ko:Vehicles - Korea'");
+                Assert.Equal(new[] { "No Moving Load Code" }, GrasshopperHost.Program.Placed["ko"].RuntimeMessages(GH_RuntimeMessageLevel.Error));
+
+                Run(@"{'id': 'code', 'type': 'Moving Load Code', 'dropdowns': {'CODE': 'EUROCODE'}},
+                    {'id': 'eu', 'type': 'Vehicles - EUROCODE', 'inputs': {'VEHICLE_LOAD_NAME': 'EU2', 'POINT_LOAD_2': [[100], [150]], 'POINT_DIST_2': [[0], [1.2]]},
+                     'dropdowns': {'Add_USER_Def': 'True', 'STD': 'Road', 'USER_LOAD_TYPE_Add': 'LoadModel2,4'}},
+                    {'id': 'ko', 'type': 'Vehicles - Korea', 'inputs': {'VEHICLE_LOAD_NAME': 'K1'}}",
+                    "'code:Moving Load Code', 'eu:Vehicles - EUROCODE', 'ko:Vehicles - Korea'");
+                Assert.Equal(new[] { "The component does not match the design code(EUROCODE)" },
+                    GrasshopperHost.Program.Placed["ko"].RuntimeMessages(GH_RuntimeMessageLevel.Error));
+
+                var vehicle = ApiServer.Table("MVHL").Properties().Single().Value;
+                Assert.Equal("EU2", (string)vehicle["VEHICLE_LOAD_NAME"]);
+                Assert.Equal(new[] { 100.0, 150 }, vehicle["LOAD_ITEMS"].Select(i => (double)i["POINT_LOAD"]));
+                Assert.Equal(1.2, (double)vehicle["LOAD_ITEMS"][1]["POINT_DIST"]);
             }
         }
 
