@@ -153,7 +153,7 @@ namespace GrasshopperNorbeviaLink
                             {
                                 id = jitem["ID"].Value<int>();
                             }
-                            var tbItem = new DBItem(key, InstanceGuid, item.MObjectId, jobj2, id, 0, "IMPORT");
+                            var tbItem = new DBItem(key, InstanceGuid, item.MObjectId, jobj2, -1, id, "IMPORT");
                             tbItem.Fixed = true;
                             tbList.Add(tbItem);
                         }

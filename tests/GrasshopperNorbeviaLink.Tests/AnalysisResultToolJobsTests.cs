@@ -120,6 +120,26 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
+        public void ImportKeepsEveryItemOfARecordAndRenewsItsOutputs()
+        {
+            using (new ApiServer())
+            {
+                new NorbeviaCommand("").Post("/DB/STLD", JObject.Parse(@"{""1"": {""NAME"": ""DL""}, ""2"": {""NAME"": ""LL""}}"));
+                new NorbeviaCommand("").Post("/DB/CNLD", JObject.Parse(@"{""2"": {""ITEMS"": [{""ID"": 1, ""LCNAME"": ""DL""}, {""ID"": 2, ""LCNAME"": ""LL""}]}}"));
+                // After the import the node is recalculated, so the load WL on it is solved anew; then STLD goes and THIK comes.
+                ApiServer.RunHost(@"{ ""components"": [
+    { ""id"": ""im"", ""type"": ""Import NX Model"" },
+    { ""id"": ""n2"", ""type"": ""Node"", ""inputs"": { ""NODE ID"": 2, ""Coordinate"": [[6,0,0]] } },
+    { ""id"": ""nl"", ""type"": ""Nodal Loads"", ""inputs"": { ""LCNAME"": ""WL"" }, ""wires"": { ""KEY"": ""n2:Node"" } },
+    { ""id"": ""th"", ""type"": ""Thickness"", ""inputs"": { ""KEY"": 1, ""NAME"": ""T200"", ""T_IN"": 0.2 } },
+    { ""id"": ""mb"", ""type"": ""Norbevia Model Builder"", ""wires"": { ""DATA1"": [""nl:NodalLoads"", ""th:Thickness""] } },
+    { ""id"": ""dl"", ""type"": ""DeleteComponent"", ""inputs"": { ""Command"": ""STLD"", ""IDs"": [""1"", ""2""] } } ],
+  ""actions"": [""solve"", ""click im"", ""menu n2 Clean & Recalculate Element"", ""solve"", ""click mb"", ""click dl"", ""click im""] }");
+                Assert.Equal(new[] { "DL", "LL", "WL" }, ApiServer.Table("CNLD")["2"]["ITEMS"].Select(i => (string)i["LCNAME"]));
+            }
+        }
+
+        [Fact]
         public void Job17ToolsSendGetDrawImportAndDelete()
         {
             using (new ApiServer())
