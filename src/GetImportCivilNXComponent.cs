@@ -106,7 +106,7 @@ namespace GrasshopperNorbeviaLink
 
             // Outputs cannot change during a solution. The reshape is scheduled 10 ms later, then
             // the component expires and re-runs with Updating set so it passes the check above.
-            if (_dic.Count != outputNames.Count || (_dic.Count > 0 && !outputNames.Any(x => _dic.ContainsKey(x))))
+            if (_dic.Count != outputNames.Count || (_dic.Count > 0 && !outputNames.All(x => _dic.ContainsKey(x))))
             {
                 Updating = true;
                 OnPingDocument().ScheduleSolution(10, a =>

@@ -136,6 +136,8 @@ namespace GrasshopperNorbeviaLink.Tests
     { ""id"": ""dl"", ""type"": ""DeleteComponent"", ""inputs"": { ""Command"": ""STLD"", ""IDs"": [""1"", ""2""] } } ],
   ""actions"": [""solve"", ""click im"", ""menu n2 Clean & Recalculate Element"", ""solve"", ""click mb"", ""click dl"", ""click im""] }");
                 Assert.Equal(new[] { "DL", "LL", "WL" }, ApiServer.Table("CNLD")["2"]["ITEMS"].Select(i => (string)i["LCNAME"]));
+                Assert.Equal(new[] { "REQUEST", "THIK", "CNLD" }, GrasshopperHost.Program.Placed["im"].Params.Output.Select(p => p.Name));
+                Assert.Single(ApiServer.Output("im", "THIK"));
             }
         }
 
