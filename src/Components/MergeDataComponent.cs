@@ -110,7 +110,7 @@ namespace GrasshopperNorbeviaLink.Components
 
             // Parameters must not change during a solve, so the change is scheduled and the
             // component is solved again afterwards.
-            if(Params.Input.Count<count || Params.Output.Count != _dataList.Count)
+            if(Params.Input.Count<count || !Params.Output.Select(x => x.Name).SequenceEqual(_dataList.Select(x => x[0].APIKEY)))
             {
                 OnPingDocument().ScheduleSolution(10, a =>
                 {
@@ -153,7 +153,7 @@ namespace GrasshopperNorbeviaLink.Components
                 updateFlag = false;
                 foreach (var outputKey in i)
                 {
-                    if (!apikeys.Contains(outputKey))
+                    if (apikeys.IndexOf(outputKey) != i.IndexOf(outputKey))
                     {
                         updateFlag = true;
                         break;

@@ -148,12 +148,21 @@ namespace GrasshopperNorbeviaLink.Tests
             {
                 ApiServer.RunHost(@"{ ""components"": [" + Frame + @"
     { ""id"": ""md"", ""type"": ""Norbevia Merge Data"", ""wires"": { ""DATA1"": [""n1:Node"", ""b1:Beam""] } },
+    { ""id"": ""th"", ""type"": ""Thickness"", ""inputs"": { ""KEY"": 1, ""NAME"": ""T200"", ""T_IN"": 0.2 } },
     { ""id"": ""mb"", ""type"": ""Norbevia Model Builder"", ""wires"": { ""DATA1"": [""n1:Node"", ""b1:Beam""] } },
     { ""id"": ""sr"", ""type"": ""Send Request"", ""inputs"": { ""COMMAND"": ""/DB/STLD"", ""METHOD"": ""POST"", ""JSON"": ""{\""Assign\"":{\""1\"":{\""NAME\"":\""DL\""}}}"" } },
     { ""id"": ""ge"", ""type"": ""Norbevia Get Elem Node"", ""inputs"": { ""Index"": 1 }, ""wires"": { ""Elem"": ""b1:Beam"" } } ],
   ""actions"": [""solve"", ""click mb""] }");
                 Assert.Equal(new[] { "1", "2" }, ApiServer.Output("ge", "NodeID"));   // node 1 of each element
                 Assert.Equal(new[] { "NODE", "ELEM" }, GrasshopperHost.Program.Placed["md"].Params.Output.Select(p => p.Name));
+                // The node wire swapped for a thickness: each output is named after the group it carries.
+                var md = GrasshopperHost.Program.Placed["md"];
+                md.Params.Input[0].RemoveSource(GrasshopperHost.Program.Placed["n1"].Params.Output[0]);
+                md.Params.Input[0].AddSource(GrasshopperHost.Program.Placed["th"].Params.Output[0]);
+                md.ExpireSolution(false);
+                Assert.True(md.OnPingDocument().SolveUntilQuiet(20000));
+                Assert.Equal(new[] { "ELEM", "THIK" }, md.Params.Output.Select(p => p.Name));
+                Assert.Contains("T200", ApiServer.Output("md", "THIK").Single());
                 Assert.Equal(2, ApiServer.Table("ELEM").Count);
                 Assert.Equal("DL", (string)ApiServer.Table("STLD")["1"]["NAME"]);
 
