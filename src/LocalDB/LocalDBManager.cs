@@ -342,7 +342,7 @@ namespace GrasshopperNorbeviaLink.LocalDB
         internal HashSet<int> GetUsedSubIds(string apiKey, int id, Guid compId, int compIter, bool deleteTableFirst)
         {
             return _idIndex.TryGetValue(Tuple.Create(apiKey, id), out var values)
-                ? new HashSet<int>(values.Values.Where(x => !deleteTableFirst || (x.CompID == compId && x.CompIter < compIter)).Select(x => x.SubID))
+                ? new HashSet<int>(values.Values.Where(x => x.CompID == compId ? x.CompIter < compIter : !deleteTableFirst).Select(x => x.SubID))
                 : new HashSet<int>();
         }
 

@@ -105,5 +105,20 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal("GS1", (string)ApiServer.Table("GSPR")["2"]["ITEMS"][0]["TYPE_NAME"]);
             }
         }
+
+        [Fact]
+        public void SerialIdsStayWhenTheInputIsUnchanged()
+        {
+            using (new ApiServer())
+            {
+                // Real-time update recalculates the node after its solve, which solves the support and the load again, input unchanged.
+                ApiServer.RunHost(@"{'components': [{'id': 'n1', 'type': 'Node', 'inputs': {'Coordinate': [[0, 0, 0]]}},
+                    {'id': 'sp', 'type': 'Supports', 'wires': {'KEY': 'n1:Node'}},
+                    {'id': 'nl', 'type': 'Nodal Loads', 'inputs': {'LCNAME': 'DL'}, 'wires': {'KEY': 'n1:Node'}}],
+                  'actions': ['solve', 'click sp', 'click nl']}".Replace('\'', '"'));
+                Assert.Equal(1, (int)ApiServer.Table("CONS")["1"]["ITEMS"][0]["ID"]);
+                Assert.Equal(1, (int)ApiServer.Table("CNLD")["1"]["ITEMS"][0]["ID"]);
+            }
+        }
     }
 }
