@@ -260,6 +260,7 @@ namespace GrasshopperNorbeviaLink.Components
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             // Copying parent's SolveInstance logic
+            _resultCsv = null;
             MData md = new MData(Data, InstanceGuid, Name);
 
             // Get data from Grasshopper inputs
@@ -724,6 +725,7 @@ namespace GrasshopperNorbeviaLink.Components
                 
                 // Build result table string
                 System.Text.StringBuilder resultTable = new System.Text.StringBuilder();
+                System.Text.StringBuilder resultCsv = new System.Text.StringBuilder();
                 // Each cell is padded to 20 characters. Longer values are not truncated, so they
                 // push the following columns out of line.
                 int columnWidth = 20;
@@ -740,11 +742,13 @@ namespace GrasshopperNorbeviaLink.Components
                         header += " ";
                 }
                 resultTable.AppendLine(header);
+                resultCsv.AppendLine(string.Join(",", upperComponentNames));
                 
                 // Build rows
                 foreach (JArray rowData in filteredData)
                 {
                     string row = "";
+                    List<string> csvRow = new List<string>();
                     foreach (string colName in upperComponentNames)
                     {
                         int colIndex;
@@ -763,17 +767,20 @@ namespace GrasshopperNorbeviaLink.Components
                                     }
                                 }
                                 row += cellValue;
+                                csvRow.Add(cellValue);
                                 for (int i = 0; i < columnWidth - cellValue.Length; i++)
                                     row += " ";
                             }
                         }
                     }
                     resultTable.AppendLine(row);
+                    resultCsv.AppendLine(string.Join(",", csvRow));
                 }
                 
                 // The text table is set by name. If no output is named "Result Table", SetData
                 // cannot find it.
                 DA.SetData("Result Table", new GH_String(resultTable.ToString()));
+                _resultCsv = resultCsv.ToString();
             }
             else
             {

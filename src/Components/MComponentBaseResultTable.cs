@@ -17,7 +17,7 @@ namespace GrasshopperNorbeviaLink.Components
 {
     public abstract class MComponentBaseResultTable : MComponentBase3, IGH_VariableParameterComponent
 	{
-        private string _resultCsv = null;
+        protected string _resultCsv = null;
         
         private bool _buttonPressed = false;
         public bool ButtonPressed => _buttonPressed;

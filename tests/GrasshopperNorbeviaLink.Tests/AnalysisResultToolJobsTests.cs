@@ -21,6 +21,28 @@ namespace GrasshopperNorbeviaLink.Tests
     public class AnalysisResultToolJobsTests
     {
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>Export as CSV (the result component's menu) through its save dialog; the lines written.</summary>
+        static string[] ExportCsv(string id)
+        {
+            var csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                All(form).OfType<ComboBox>().First(c => c.Text == "").Text = csv;   // File name
+                ((Button)All(form).First(c => c.Text == "Save")).PerformClick();
+            };
+            timer.Start();
+            var menu = new ToolStripDropDown();
+            GrasshopperHost.Program.Placed[id].AppendMenuItems(menu);
+            menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Export as CSV").PerformClick();
+            timer.Stop();
+            try { return File.ReadAllLines(csv); }
+            finally { File.Delete(csv); }
+        }
         const string Frame = @"
     { ""id"": ""n1"", ""type"": ""Node"", ""inputs"": { ""Coordinate"": [[0,0,0],[6,0,0],[6,0,4]] } },
     { ""id"": ""b1"", ""type"": ""Beam"", ""inputs"": { ""LINE"": [{ ""line"": [[0,0,0],[6,0,0]] }, { ""line"": [[6,0,0],[6,0,4]] }], ""SECT"": 1 }, ""dropdowns"": { ""TYPE"": ""BEAM"" } },";
@@ -84,22 +106,23 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal(new[] { "1F", "2F" }, ApiServer.Output("sw", "STORY"));
 
                 // Export as CSV (the result component's menu) writes the table the last press read.
-                var csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                    if (form == null) return;
-                    timer.Stop();
-                    All(form).OfType<ComboBox>().First(c => c.Text == "").Text = csv;   // File name
-                    ((Button)All(form).First(c => c.Text == "Save")).PerformClick();
-                };
-                timer.Start();
-                var menu = new ToolStripDropDown();
-                GrasshopperHost.Program.Placed["rc"].AppendMenuItems(menu);
-                menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Export as CSV").PerformClick();
-                Assert.Equal(new[] { "Index,Node,Load,FX,FY,FZ,MX,MY,MZ,Mb", "1,1,DL(ST),0,0,0,0,0,0,0", "2,3,DL(ST),0,0,0,0,0,0,0" }, File.ReadAllLines(csv));
-                File.Delete(csv);
+                Assert.Equal(new[] { "Index,Node,Load,FX,FY,FZ,MX,MY,MZ,Mb", "1,1,DL(ST),0,0,0,0,0,0,0", "2,3,DL(ST),0,0,0,0,0,0,0" }, ExportCsv("rc"));
+            }
+        }
+
+        [Fact]
+        public void VibrationModeShapeExportsTheTableShownAsCsv()
+        {
+            using (new ApiServer())
+            {
+                ApiServer.RunHost(@"{ ""components"": [
+    { ""id"": ""n1"", ""type"": ""Node"", ""inputs"": { ""Coordinate"": [[0,0,0],[6,0,0],[6,0,4]] } },
+    { ""id"": ""mb"", ""type"": ""Norbevia Model Builder"", ""wires"": { ""DATA1"": [""n1:Node""] } },
+    { ""id"": ""vm"", ""type"": ""Vibration Mode Shape"", ""inputs"": { ""TABLE_NAME"": ""VMS"", ""ELEM_INPUT"": [""1"", ""3""], ""MODES"": [""Mode1"", ""Mode2""] } } ],
+  ""actions"": [""solve"", ""click mb"", ""click vm""] }");
+                // The rows as the Result Table shows them, grouped by mode.
+                Assert.Equal(new[] { "INDEX,NODE,MODE,UX,UY,UZ,RX,RY,RZ", "1,1,Mode1,0,0,0,0,0,0", "3,3,Mode1,0,0,0,0,0,0",
+                    "2,1,Mode2,0,0,0,0,0,0", "4,3,Mode2,0,0,0,0,0,0" }, ExportCsv("vm"));
             }
         }
 
