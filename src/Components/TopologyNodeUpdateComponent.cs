@@ -112,16 +112,14 @@ public class CreateNonlinearofConstructionStageAnalysisControlDataComponent : MC
         data.AddParameter(MParameterInputType.Data, "MNL_DATA", "Matl. Nonlinear Analysis Control", "Matl. Nonlinear Analysis Control",
             "", GH_ParamAccess.item, RequireOptionEnum.Optional);
 
-        // The trailing "iNLA_TYPE=2" is a condition string, so these three inputs are tied to that
-        // analysis type value rather than always applying.
         data.AddParameter(MParameterInputType.Bool, "CF", "Convergence failure", "Convergence failure",
-            "", GH_ParamAccess.item, RequireOptionEnum.Optional, true, "", "iNLA_TYPE=2");
+            "", GH_ParamAccess.item, RequireOptionEnum.Optional, true);
 
         data.AddParameter(MParameterInputType.Int, "BSSTEP", "Maximum Bi-Section level for an load step", "Maximum Bi-Section level for an load step",
-            "", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, "", "iNLA_TYPE=2");
+            "", GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
 
         data.AddParameter(MParameterInputType.Int, "ADSTEP", "Maximum allowable diverged steps", "Maximum allowable diverged steps",
-            "", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, "", "iNLA_TYPE=2");
+            "", GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
 
        
         // 출력 파라미터

@@ -59,6 +59,7 @@ namespace GrasshopperNorbeviaLink.Tests
     { ""id"": ""er"", ""type"": ""Erection Load of Construction Stage Analysis Control Data"", ""inputs"": { ""vLCNAME"": [""DL""] } },
     { ""id"": ""cs"", ""type"": ""Construction Stage Analysis Control Data"", ""dropdowns"": { ""bLAST_FINAL"": ""True"", ""iINC_NLA"": ""0"" },
       ""wires"": { ""vEREC"": ""er:ErectionLoadofConstructionStageAnalysisControlData"" } },
+    { ""id"": ""nc"", ""type"": ""Nonlinear of Construction Stage Analysis Control Data"", ""inputs"": { ""BSSTEP"": 3 } },
     { ""id"": ""mb"", ""type"": ""Norbevia Model Builder"", ""wires"": { ""DATA1"": [""n1:Node"", ""b1:Beam"", ""mc:MainControlData"", ""pd:PDeltaAnalysisControl"",
       ""ev:EigenvalueAnalysisControl"", ""cs:ConstructionStageAnalysisControlData""] } } ],
   ""actions"": [""solve"", ""click mb""] }");
@@ -69,6 +70,8 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal("LANCZOS", (string)eigv["TYPE"]);
                 Assert.Null(eigv["iITER"]);   // an EIGEN-only input is hidden and not sent
                 Assert.Equal("DL", (string)ApiServer.Table("STCT")["1"]["vEREC"][0]["vLCNAME"][0]);
+                var nc = ((MDataGoo)GrasshopperHost.Program.Placed["nc"].Params.Output[0].VolatileData.AllData(true).Single()).Value.JSon;
+                Assert.Equal(@"{""CF"":true,""BSSTEP"":3,""ADSTEP"":0}", nc.ToString(Newtonsoft.Json.Formatting.None));
 
                 foreach (var key in new[] { "MATL", "SECT", "CONS", "STLD" })
                     new NorbeviaCommand("").Post("/DB/" + key, JObject.Parse(@"{""1"": {""NAME"": ""X""}}"));
