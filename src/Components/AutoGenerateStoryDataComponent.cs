@@ -237,7 +237,7 @@ namespace GrasshopperNorbeviaLink.Components
             }
             catch (Exception ex)
             {
-                DA.SetData("RESULT", new GH_String(ex.Message));
+                AddRuntimeMessage(GH_RuntimeMessageLevel.Error, ex.Message);
             }
         }
 

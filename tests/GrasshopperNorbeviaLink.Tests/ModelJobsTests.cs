@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Components;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -121,12 +122,18 @@ namespace GrasshopperNorbeviaLink.Tests
         {
             using (new ApiServer())
             {
-                Run("{'id': 'ag', 'type': 'Auto Generate Story Data', 'inputs': {'INC_SEIS_ECC': true, 'SEIS_ECC_VALUE': 5, 'INC_WIND_ECC': false, 'WIND_ECC_VALUE': 0}}",
-                    "click ag");
+                const string ag = "{'id': 'ag', 'type': 'Auto Generate Story Data', 'inputs': {'INC_SEIS_ECC': true, 'SEIS_ECC_VALUE': 5, 'INC_WIND_ECC': false, 'WIND_ECC_VALUE': 0}}";
+                Run(ag, "click ag");
 
                 // The example stories were put wrapped in a second "Assign" and stored under the id "Assign".
                 Assert.Equal(new[] { "1", "2" }, ApiServer.Table("STOR").Properties().Select(p => p.Name));
                 Assert.Equal(2, ApiServer.Output("ag", "Norbevia Object").Length);
+
+                // With a wrong key the server answers 401: the component shows the error.
+                NorbeviaSettingOption.INSTANCE.APIKey = "wrong";
+                Run(ag, "click ag");
+                NorbeviaSettingOption.INSTANCE.APIKey = ApiServer.Key;
+                Assert.Equal(new[] { "Can't get story data" }, GrasshopperHost.Program.Placed["ag"].RuntimeMessages(GH_RuntimeMessageLevel.Error));
             }
         }
     }
