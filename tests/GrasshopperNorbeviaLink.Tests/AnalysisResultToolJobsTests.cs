@@ -22,20 +22,30 @@ namespace GrasshopperNorbeviaLink.Tests
     {
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        /// <summary>Export as CSV (the result component's menu) through its save dialog; the lines written.</summary>
-        static string[] ExportCsv(string id)
+        /// <summary>Answers the next dialog that shows, from the modal loop that shows it, as a user would.</summary>
+        static Timer AnswerDialog(Action<Form> answer)
         {
-            var csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
                 if (form == null) return;
                 timer.Stop();
-                All(form).OfType<ComboBox>().First(c => c.Text == "").Text = csv;   // File name
-                ((Button)All(form).First(c => c.Text == "Save")).PerformClick();
+                answer(form);
             };
             timer.Start();
+            return timer;
+        }
+
+        /// <summary>Export as CSV (the result component's menu) through its save dialog; the lines written.</summary>
+        static string[] ExportCsv(string id)
+        {
+            var csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            var timer = AnswerDialog(form =>
+            {
+                All(form).OfType<ComboBox>().First(c => c.Text == "").Text = csv;   // File name
+                ((Button)All(form).First(c => c.Text == "Save")).PerformClick();
+            });
             var menu = new ToolStripDropDown();
             GrasshopperHost.Program.Placed[id].AppendMenuItems(menu);
             menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Export as CSV").PerformClick();
@@ -231,18 +241,13 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal(new[] { "iFREQ" }, copy.Params.Input.Select(p => p.NickName));
 
                 // The sheet dialog (double click on the body): a typed value is used while its input is empty.
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                AnswerDialog(form =>
                 {
-                    var form = Application.OpenForms.OfType<SheetInputForm>().FirstOrDefault();
-                    if (form == null) return;
-                    timer.Stop();
                     var table = form.Controls[0];
                     var label = table.Controls.OfType<Label>().First(l => l.Text == "Eigen Vectors Number of frequencies");
                     table.Controls[table.Controls.GetChildIndex(label) + 1].Text = "12";
                     ((Button)form.AcceptButton).PerformClick();
-                };
-                timer.Start();
+                });
                 ((CustomUIAttributes)copy.Attributes).PickFromDialog(copy);
                 Assert.Equal("Eigen Vectors Number of frequencies[12]", copy.Params.Input[0].Name);
                 var json = ((MDataGoo)copy.Params.Output[0].VolatileData.AllData(true).Single()).Value.JSon;
@@ -288,16 +293,11 @@ namespace GrasshopperNorbeviaLink.Tests
                 ApiServer.RunHost(@"{ ""components"": [ { ""id"": ""th"", ""type"": ""Thickness"", ""dropdowns"": { ""bINOUT"": ""false"" } } ] }");
                 var th = (CreateThicknessComponent)GrasshopperHost.Program.Placed["th"];
                 string[] labels = null;
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                AnswerDialog(form =>
                 {
-                    var form = Application.OpenForms.OfType<SheetInputForm>().FirstOrDefault();
-                    if (form == null) return;
-                    timer.Stop();
                     labels = All(form).OfType<Label>().Select(l => l.Text).ToArray();
                     form.DialogResult = DialogResult.Cancel;
-                };
-                timer.Start();
+                });
                 ((CustomUIAttributes)th.Attributes).PickFromDialog(th);
 
                 // Not the fixed Thickness Type, nor the Out-of-plane Thickness that the unchecked In/Out hides.
