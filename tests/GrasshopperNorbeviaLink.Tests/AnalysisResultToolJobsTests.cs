@@ -14,29 +14,13 @@ using GrasshopperNorbeviaLink.UI;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using static GenWrapper.NorbeviaLink;
+using static GrasshopperHost.Program;
 
 namespace GrasshopperNorbeviaLink.Tests
 {
     [Collection("NorbeviaSettings")]
     public class AnalysisResultToolJobsTests
     {
-        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-
-        /// <summary>Answers the next dialog that shows, from the modal loop that shows it, as a user would.</summary>
-        static Timer AnswerDialog(Action<Form> answer)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Stop();
-                answer(form);
-            };
-            timer.Start();
-            return timer;
-        }
-
         /// <summary>Export as CSV (the result component's menu) through its save dialog; the lines written.</summary>
         static string[] ExportCsv(string id)
         {
