@@ -116,11 +116,17 @@ namespace GrasshopperNorbeviaLink.Base
                 }
 
                 List<MData> mParameterList = new List<MData>();
-                // Iterates the shared dictionary without the lock, so it runs while solves may
-                // still be adding entries.
-                foreach (var mCompnent in daDic.Keys)
+                // Takes a snapshot of the shared dictionary under the lock and empties it, so
+                // solves may keep adding entries and each update posts only newer solves.
+                Dictionary<MComponentBase3, Dictionary<int, IGH_DataAccess>> snapshot;
+                lock (daDic)
                 {
-                    var iterationDic = daDic[mCompnent];
+                    snapshot = new Dictionary<MComponentBase3, Dictionary<int, IGH_DataAccess>>(daDic);
+                    daDic.Clear();
+                }
+                foreach (var mCompnent in snapshot.Keys)
+                {
+                    var iterationDic = snapshot[mCompnent];
                     var iterationKeys = iterationDic.Keys;
                     foreach (var iterationKey in iterationKeys)
                     {
