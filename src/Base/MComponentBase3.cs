@@ -1013,7 +1013,8 @@ namespace GrasshopperNorbeviaLink.Base
                         var item = new List<IGH_GeometricGoo>();
                         if (p.IsHide == false && dA.GetDataList(index, item))
                         {
-
+                            p.SetValue(item.Select(x => x?.ScriptVariable()).ToList());
+                            setted = true;
                         }
                         else
                         {
@@ -1032,6 +1033,10 @@ namespace GrasshopperNorbeviaLink.Base
                         if (p.IsHide == false &&
                             dA.GetDataTree(index, out GH_Structure<IGH_GeometricGoo> tree))
                         {
+                            p.SetValue(tree.Branches
+                                .Select(b => b.Select(x => x?.ScriptVariable()).ToList())
+                                .ToList());
+                            setted = true;
                         }
                     }
 
@@ -1780,7 +1785,10 @@ namespace GrasshopperNorbeviaLink.Base
                     {
                         snippets = compatibles;
                     }
-                    tmpIds.Add(snippets.Last());
+                    if (snippets.Count > 0)
+                    {
+                        tmpIds.Add(snippets.Last());
+                    }
                 }
                 uiIds = tmpIds;
             }
