@@ -78,9 +78,8 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "PRATIO_AST", "Partial Prestress Ratio", "Partial Prestress Ratio", "AASHTO06DATA\\PRATIO", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "DESIGNCODE=AASHITI-LRFD 06,iMETHOD_AST=1", null);
             data.AddParameter(MParameterInputType.Number, "SPECSTRENGTH_AST", "Specified Compressive Strength of Concrete", "Specified Compressive Strength of Concrete", "AASHTO06DATA\\SPECSTRENGTH", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "DESIGNCODE=AASHITI-LRFD 06,iMETHOD_AST=1", null);
 
-            // Tendon type is tied only to the design code here, while the PCI tendon type also
-            // needs method 1.
-            data.AddParameter(MParameterInputType.Int, "iTENDONTYPE_AST", "Tendon Type", "Tendon Type", "AASHTO06DATA\\iTENDONTYPE", GH_ParamAccess.item, RequireOptionEnum.Required, null, "O", "DESIGNCODE=AASHITI-LRFD 06", null);
+            // Tendon type is tied to the design code and method 1 here, like the PCI tendon type.
+            data.AddParameter(MParameterInputType.Int, "iTENDONTYPE_AST", "Tendon Type", "Tendon Type", "AASHTO06DATA\\iTENDONTYPE", GH_ParamAccess.item, RequireOptionEnum.Required, null, "O", "DESIGNCODE=AASHITI-LRFD 06,iMETHOD_AST=1", null);
             data.AddParameter(MParameterInputType.Bool, "bLOWDENSITY_AST", "Structual Low-density Concrete ", "Structual Low-density Concrete ", "AASHTO06DATA\\bLOWDENSITY", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "DESIGNCODE=AASHITI-LRFD 06,iMETHOD_AST=1", null);
 
             // The PCI inputs mirror the AASHTO set, with their own suffix and data path so both
