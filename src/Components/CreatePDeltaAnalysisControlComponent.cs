@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
@@ -85,8 +86,8 @@ namespace GrasshopperNorbeviaLink.Components
                 {
                     var val = p2.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).ToList();
                     // Empty pieces are dropped, so "DL,,1.2" still parses, while "DL" or "DL,1,2"
-                    // throws. double.TryParse uses the current culture.
-                    if (val.Count != 2 || !double.TryParse(val[1],out double factor))
+                    // throws. double.TryParse uses the invariant culture.
+                    if (val.Count != 2 || !double.TryParse(val[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double factor))
                     {
                         throw new Exception("Invalid Input : " + p2);
                     }
