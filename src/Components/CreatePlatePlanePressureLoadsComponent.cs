@@ -43,13 +43,13 @@ namespace GrasshopperNorbeviaLink.Components
                 throw new Exception("Load Type Error");
 
             // The element type of the stored load type overrides the user's face/edge choice; only
-            // the three element type strings below are accepted and anything else throws.
+            // the four element type strings below are accepted and anything else throws.
             string strElemType = oLT.JSon.Value<string>("ELEM_TYPE");
 
             string strFaceEdge = data.GetValue("FACE_EDGE_TYPE") as string;
             if (strElemType == "Plate/Plane Stress(Face)" || strElemType == "板/平面应力单元(面)")
                 strFaceEdge = "FACE";
-            else if (strElemType == "Plate/Plane Stress(Edge)")
+            else if (strElemType == "Plate/Plane Stress(Edge)" || strElemType == "板/平面应力单元(边)")
                 strFaceEdge = "EDGE";
             else
                 throw new Exception("Element Type Error");
