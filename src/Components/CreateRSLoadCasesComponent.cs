@@ -37,7 +37,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Text, "DIR", "Direction", "Direction", "", GH_ParamAccess.item, RequireOptionEnum.Optional, "XY", "SFLC\\DIR");
             data.AddParameter(MParameterInputType.Number, "ANGLE", "Excitation angle", "Excitation angle", "", GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
             data.AddParameter(MParameterInputType.Number, "SCALE", "Scale Factor", "Scale Factor", "", GH_ParamAccess.item, RequireOptionEnum.Optional, 1);
-            data.AddParameter(MParameterInputType.Number, "PMFT", "Period Modification Factor", "Period Modification Factor", "", GH_ParamAccess.item, RequireOptionEnum.Optional, 0.05);
+            data.AddParameter(MParameterInputType.Number, "PMFT", "Period Modification Factor", "Period Modification Factor", "", GH_ParamAccess.item, RequireOptionEnum.Optional, 1);
             data.AddParameter(MParameterInputType.Text, "aFUNCNAME", "Spectrum Name List", "Spectrum Name List", "", GH_ParamAccess.list, RequireOptionEnum.Required);
             data.AddParameter(MParameterInputType.Text, "COMTYPE", "Modal Combination Type", "Modal Combination Type", "", GH_ParamAccess.item, RequireOptionEnum.Optional, "CQC", "SFLC\\COMTYPE");
             data.AddParameter(MParameterInputType.Bool, "bADDSIGN", "Add signs to the results", "Add signs to the results", "", GH_ParamAccess.item, RequireOptionEnum.Optional, false);
