@@ -62,7 +62,7 @@ public class CreateSectionComponent: MComponentBase3
             var mlc = new NorbeviaCommand(host);
 
             // Indexing into the unit response throws if the UNIT lookup returned null; the
-            // exception is swallowed by the catch below.
+            // exception is reported as an error by the catch below.
             sectOuterJObj.Add("UNIT", unitJobj["UNIT"]);
             string resultStr;
             var result = mlc.Post(path, sectOuterJObj, out resultStr, false);
@@ -167,6 +167,7 @@ public class CreateSectionComponent: MComponentBase3
         }
         catch (Exception e)
         {
+            AddRuntimeMessage(GH_RuntimeMessageLevel.Error, e.Message);
         }
     }
 
