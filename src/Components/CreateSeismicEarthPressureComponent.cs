@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Newtonsoft.Json.Linq;
 
 namespace GrasshopperNorbeviaLink.Components
@@ -103,10 +104,9 @@ namespace GrasshopperNorbeviaLink.Components
                     var parts = inPtStr.Split(',').Select(x => x.Trim()).ToArray();
                     for (int i = 0; i < parts.Length; i++)
                     {
-                        // Parsing uses the current culture, so in some locales the decimal
-                        // separator is a comma and a comma inside a number would split that value
-                        // into two parts.
-                        if (double.TryParse(parts[i], out double val))
+                        // Parsing uses the invariant culture, so the decimal separator is always
+                        // a period and a comma always separates values.
+                        if (double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out double val))
                         {
                             data.AddParameter(new MParameter(
                                 MParameterInputType.Number, 
@@ -125,7 +125,7 @@ namespace GrasshopperNorbeviaLink.Components
                 else
                 {
                     // 단일 값
-                    if (double.TryParse(inPtStr, out double val))
+                    if (double.TryParse(inPtStr, NumberStyles.Float, CultureInfo.InvariantCulture, out double val))
                     {
                         // A single value keeps the key IN_PT with a null path, unlike the indexed
                         // paths used for a list.
