@@ -133,8 +133,8 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "TRK_t", "t", "t", "SECT_BEFORE\\SECT_I\\vSIZE\\2", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "SHAPE=TRK");
 
             // 14: STRK Shape
-            data.AddParameter(MParameterInputType.Number, "STRK_H", "H", "H", "SECT_BEFORE\\SECT_I\\vSIZE\\4", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "SHAPE=STRK");
-            data.AddParameter(MParameterInputType.Number, "STRK_B", "B", "B", "SECT_BEFORE\\SECT_I\\vSIZE\\5", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "SHAPE=STRK");
+            data.AddParameter(MParameterInputType.Number, "STRK_H", "H", "H", "SECT_BEFORE\\SECT_I\\vSIZE\\0", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "SHAPE=STRK");
+            data.AddParameter(MParameterInputType.Number, "STRK_B", "B", "B", "SECT_BEFORE\\SECT_I\\vSIZE\\1", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "SHAPE=STRK");
 
             // 15: HTRK Shape
             data.AddParameter(MParameterInputType.Number, "HTRK_H", "H", "H", "SECT_BEFORE\\SECT_I\\vSIZE\\0", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "SHAPE=HTRK");
