@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using Grasshopper.Kernel;
 using GrasshopperNorbeviaLink.Base;
 
@@ -116,9 +117,9 @@ namespace GrasshopperNorbeviaLink.Components
                         continue;
                     }
                     var lcname = seperatedText[0];
-                    // Uses the current culture for parsing, so a decimal comma or point depends on
-                    // the machine's locale; lines that fail to parse are skipped.
-                    if(double.TryParse(seperatedText[1], out var factor) == false)
+                    // Uses the invariant culture for parsing, so a decimal point is expected
+                    // regardless of the machine's locale; lines that fail to parse are skipped.
+                    if(double.TryParse(seperatedText[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var factor) == false)
                     {
                         continue;
                     }
