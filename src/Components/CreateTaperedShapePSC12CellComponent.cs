@@ -27,18 +27,23 @@ namespace GrasshopperNorbeviaLink.Components
                 {
                     foreach(var p in mp_data.GetParameterList())
                     {
+                        MParameter np = null;
                         foreach(string key in jkeyMap.Keys)
                         {
-                            // Every map key contained in the JKey yields its own copy, so a JKey
-                            // that matches two keys is added twice.
+                            // Every map key contained in the JKey is substituted into a single copy,
+                            // which is added once.
                             if(p.JKey.Contains(key))
                             {
-                                var np = new MParameter(p);
-                                np.Key = np.Key + "__2";
+                                if(np == null)
+                                {
+                                    np = new MParameter(p);
+                                    np.Key = np.Key + "__2";
+                                }
                                 np.JKey = np.JKey.Replace(key, jkeyMap[key]);
-                                data.AddParameter(np);
                             }
                         }
+                        if(np != null)
+                            data.AddParameter(np);
                     }
                     // Nested data is handled only through the map, so the THICK check below
                     // applies to top-level parameters alone.
