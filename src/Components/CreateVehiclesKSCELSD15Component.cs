@@ -121,7 +121,7 @@ namespace GrasshopperNorbeviaLink.Components
             #region Uniformn Load
 
             data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_NUM", "No. of Uniform Load", "No. of Uniform Load", "VEH_DEFAULT\\", access: GH_ParamAccess.item, requireOption: RequireOptionEnum.Optional, value: null, userData: "MVHL\\Load_Num_Korea", userFilter: "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane");
-            data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", "VEH_DEFAULT\\", access: GH_ParamAccess.item, requireOption: RequireOptionEnum.Optional, value: null, userData: "", userFilter: "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane");
+            data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", "VEH_DEFAULT\\", access: GH_ParamAccess.item, requireOption: RequireOptionEnum.Optional, value: null, userData: "", userFilter: "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane");
             // Distance is shown only when two or more uniform loads are selected.
             data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_DIST", "Distance", "Distance", "VEH_DEFAULT\\", access: GH_ParamAccess.item, requireOption: RequireOptionEnum.Optional, value: null, userData: "", userFilter: "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane, UNIFORM_LOAD_NUM >=2");
             data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_LOAD_LENGTH_L", "Uniform Load Length L", "Uniform Load Length L", "VEH_DEFAULT\\", access: GH_ParamAccess.item, requireOption: RequireOptionEnum.Optional, value: null, userData: "", userFilter: "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane");
