@@ -76,7 +76,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "POINT_DIST2", "Distance", "Distance", @"LOAD_ITEMS\0\POINT_DIST", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "Add_USER_Def=TRUE, USER_LOAD_TYPE=TrainLoad");
 
             data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_NUM", "No. of Uniform Load", "No. of Uniform Load", @"VEH_DEFAULT\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, @"MVHL\Load_Num_Korea", "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane");
-            data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", @"VEH_DEFAULT\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane");
+            data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", @"VEH_DEFAULT\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane");
             // Only shown once two or more uniform loads are chosen, because a distance is
             // meaningful only between loads.
             data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_DIST", "Distance", "Distance", @"VEH_DEFAULT\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "Add_USER_Def=TRUE, USER_LOAD_TYPE=Lane, UNIFORM_LOAD_NUM >=2");
