@@ -69,7 +69,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "POINT_DIST2", "Distance", "Distance", "LOAD_ITEMS\\0\\POINT_DIST", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "USER_LOAD_TYPE=TrainLoad", null);
 
             data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_NUM", "No. of Uniform Load", "No. of Uniform Load", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "MVHL\\Load_Num_Korea", "USER_LOAD_TYPE=Lane", null);
-            data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "USER_LOAD_TYPE=Lane", null);
+            data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "USER_LOAD_TYPE=Lane", null);
             // The distance applies only with two or more uniform loads, so one load needs no
             // spacing.
             data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_DIST", "Distance", "Distance", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "USER_LOAD_TYPE=Lane, UNIFORM_LOAD_NUM >=2", null);
