@@ -91,9 +91,14 @@ namespace GrasshopperNorbeviaLink.Components
             }
 
             // Rotates the corners until the first two are the lowest, so N0 and N1 are the bottom
-            // edge. A shape where no rotation satisfies CheckOrder would loop forever.
+            // edge. A shape where no rotation satisfies CheckOrder is rejected.
+            int rotations = 0;
             while (!CheckOrder(pointList))
             {
+                if (++rotations > pointList.Count)
+                {
+                    throw new Exception("Shape Error");
+                }
                 var firstPoint = pointList[0];
                 pointList.RemoveAt(0);
                 pointList.Add(firstPoint);
