@@ -125,8 +125,9 @@ namespace GrasshopperNorbeviaLink.Components.CustomComponents
 
                         // JoinBreps joins the faces within tolerance; a face that CreateFace could
                         // not build is null.
-                        var bs = Brep.JoinBreps(faces, tol);
-                        solids.AddRange(bs);
+                        var bs = Brep.JoinBreps(faces.Where(f => f != null), tol);
+                        if (bs != null)
+                            solids.AddRange(bs);
                     }
                     else if (pts.Count == 6)
                     {
@@ -152,8 +153,9 @@ namespace GrasshopperNorbeviaLink.Components.CustomComponents
                         faces.Add(CreateFace(pts1, pts2, pts5, pts4));
                         faces.Add(CreateFace(pts2, pts0, pts3, pts5));
 
-                        var bs = Brep.JoinBreps(faces, tol);
-                        solids.AddRange(bs);
+                        var bs = Brep.JoinBreps(faces.Where(f => f != null), tol);
+                        if (bs != null)
+                            solids.AddRange(bs);
                     }
                     else if (pts.Count == 8)
                     {
@@ -181,8 +183,9 @@ namespace GrasshopperNorbeviaLink.Components.CustomComponents
                         faces.Add(CreateFace(pts2, pts3, pts7, pts6));
                         faces.Add(CreateFace(pts3, pts0, pts4, pts7));
 
-                        var bs = Brep.JoinBreps(faces, tol);
-                        solids.AddRange(bs);
+                        var bs = Brep.JoinBreps(faces.Where(f => f != null), tol);
+                        if (bs != null)
+                            solids.AddRange(bs);
                     }
                 }
                 else if (type == "WALL")
