@@ -398,7 +398,7 @@ namespace GrasshopperNorbeviaLink.Components
                     SetJValue(p.JKey, (List<Vector3d>)p.Value);
                     break;
                 case Grasshopper.Kernel.GH_ParamAccess.tree:
-                    SetJValue(p.JKey, (List<List<Vector3d>>)p.Value);
+                    SetJValue(p.JKey, ((List<List<Vector3d>>)p.Value).Select(l => l.Select(v => new Point3d(v)).ToList()).ToList());
                     break;
             }
         }
@@ -567,11 +567,19 @@ namespace GrasshopperNorbeviaLink.Components
 
             foreach (var t in value)
             {
-                // MData elements are written as their built JSON objects, and other elements as
-                // plain values.
+                // MData elements are written as their built JSON objects, points and vectors as
+                // [X, Y, Z] arrays, and other elements as plain values.
                 if (t is MData data)
                 {
                     arr.Add(data.JSon);
+                }
+                else if (t is Point3d pt)
+                {
+                    arr.Add(new JArray(pt.X, pt.Y, pt.Z));
+                }
+                else if (t is Vector3d vec)
+                {
+                    arr.Add(new JArray(vec.X, vec.Y, vec.Z));
                 }
                 else
                 {

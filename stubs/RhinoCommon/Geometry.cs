@@ -8,6 +8,7 @@ namespace Rhino.Geometry
     public struct Point3d : IEquatable<Point3d>
     {
         public Point3d(double x, double y, double z) { X = x; Y = y; Z = z; }
+        public Point3d(Vector3d v) : this(v.X, v.Y, v.Z) { }
         public double X { get; set; }
         public double Y { get; set; }
         public double Z { get; set; }
