@@ -34,12 +34,13 @@ namespace GrasshopperNorbeviaLink.Components
 
         public override bool CastTo<Q>(ref Q target)
         {
-            if (target is IGH_Goo goo)
+            if (target is IGH_Goo || typeof(Q) == typeof(GH_Integer))
             {
+                IGH_Goo goo = target as IGH_Goo;
                 IGH_Goo intermediate = null;
 
                 // GH_Integer 대상이면 Key를 중간값으로 사용
-                if (target is GH_Integer) intermediate = new GH_Integer(this.Value.Key);
+                if (target is GH_Integer || typeof(Q) == typeof(GH_Integer)) intermediate = new GH_Integer(this.Value.Key);
 
                 if (intermediate != null)
                 {
@@ -47,7 +48,7 @@ namespace GrasshopperNorbeviaLink.Components
                     if (intermediate.CastTo(out target)) return true;
 
                     // 실패한다면? 목표 goo에게 중간값 넘겨줌
-                    return goo.CastFrom(intermediate);
+                    return goo != null && goo.CastFrom(intermediate);
                 }
             }
             return base.CastTo(ref target);
