@@ -66,28 +66,27 @@ namespace GrasshopperNorbeviaLink.Components
             SetJValue("SECT_BEFORE\\SECT_I\\vSIZE_PSC_B", this.vSIZE_PSC_B);
             SetJValue("SECT_BEFORE\\SECT_I\\vSIZE_PSC_C", this.vSIZE_PSC_C);
             SetJValue("SECT_BEFORE\\SECT_I\\vSIZE_PSC_D", this.vSIZE_PSC_D);
-            // From here on the keys have no SECT_BEFORE prefix and sit at the top level of the
-            // object.
-            SetJValue("USE_AUTO_SHEAR_CHK_POS", this.USE_AUTO_SHEAR_CHK_POS);
-            SetJValue("AUTO_SHEAR_CHK_POS", this.AUTO_SHEAR_CHK_POS);
-            SetJValue("USE_WEB_THICK", this.USE_WEB_THICK);
-            SetJValue("WEB_THICK", this.WEB_THICK);
-            SetJValue("USE_WEB_THICK_SHEAR", this.USE_WEB_THICK_SHEAR);
-            SetJValue("WEB_THICK_SHEAR", this.WEB_THICK_SHEAR);
-            SetJValue("OFFSET_PT", this.OFFSET_PT);
-            SetJValue("OFFSET_CENTER", this.OFFSET_CENTER);
-            SetJValue("HORZ_OFFSET_OPT", this.HORZ_OFFSET_OPT);
-            SetJValue("USERDEF_OFFSET_YI", this.USERDEF_OFFSET_YI);
-            SetJValue("VERT_OFFSET_OPT", this.VERT_OFFSET_OPT);
-            SetJValue("USERDEF_OFFSET_ZI", this.USERDEF_OFFSET_ZI);
-            SetJValue("USER_OFFSET_REF", this.USER_OFFSET_REF);
-            SetJValue("USE_SHEAR_DEFORM", this.USE_SHEAR_DEFORM);
-            SetJValue("USE_WARPING_EFFECT", this.USE_WARPING_EFFECT);
-            SetJValue("WARPING_CHK", this.WARPING_CHK);
-            SetJValue("WARPING_CHK_POS_I", this.WARPING_CHK_POS_I);
-            SetJValue("TYPE", this.TYPE);
-            SetJValue("Y_VAR", this.Y_VAR);
-            SetJValue("Z_VAR", this.Z_VAR);
+            // From here on the keys sit directly under SECT_BEFORE.
+            SetJValue("SECT_BEFORE\\USE_AUTO_SHEAR_CHK_POS", this.USE_AUTO_SHEAR_CHK_POS);
+            SetJValue("SECT_BEFORE\\AUTO_SHEAR_CHK_POS", this.AUTO_SHEAR_CHK_POS);
+            SetJValue("SECT_BEFORE\\USE_WEB_THICK", this.USE_WEB_THICK);
+            SetJValue("SECT_BEFORE\\WEB_THICK", this.WEB_THICK);
+            SetJValue("SECT_BEFORE\\USE_WEB_THICK_SHEAR", this.USE_WEB_THICK_SHEAR);
+            SetJValue("SECT_BEFORE\\WEB_THICK_SHEAR", this.WEB_THICK_SHEAR);
+            SetJValue("SECT_BEFORE\\OFFSET_PT", this.OFFSET_PT);
+            SetJValue("SECT_BEFORE\\OFFSET_CENTER", this.OFFSET_CENTER);
+            SetJValue("SECT_BEFORE\\HORZ_OFFSET_OPT", this.HORZ_OFFSET_OPT);
+            SetJValue("SECT_BEFORE\\USERDEF_OFFSET_YI", this.USERDEF_OFFSET_YI);
+            SetJValue("SECT_BEFORE\\VERT_OFFSET_OPT", this.VERT_OFFSET_OPT);
+            SetJValue("SECT_BEFORE\\USERDEF_OFFSET_ZI", this.USERDEF_OFFSET_ZI);
+            SetJValue("SECT_BEFORE\\USER_OFFSET_REF", this.USER_OFFSET_REF);
+            SetJValue("SECT_BEFORE\\USE_SHEAR_DEFORM", this.USE_SHEAR_DEFORM);
+            SetJValue("SECT_BEFORE\\USE_WARPING_EFFECT", this.USE_WARPING_EFFECT);
+            SetJValue("SECT_BEFORE\\WARPING_CHK", this.WARPING_CHK);
+            SetJValue("SECT_BEFORE\\WARPING_CHK_POS_I", this.WARPING_CHK_POS_I);
+            SetJValue("SECT_BEFORE\\TYPE", this.TYPE);
+            SetJValue("SECT_BEFORE\\Y_VAR", this.Y_VAR);
+            SetJValue("SECT_BEFORE\\Z_VAR", this.Z_VAR);
         }
     }
 }
