@@ -60,7 +60,7 @@ namespace GenWrapper
             Read("NODE");
             var node = Get("NODE");
             _nodeMap.Clear();
-            foreach (var t in node)
+            foreach (var t in node["NODE"])
             {
                 var prop = (JProperty)t;
                 int nodeNum = int.Parse(prop.Name);
@@ -95,7 +95,7 @@ namespace GenWrapper
             if (!CheckConnection()) { throw new Exception("Connection Error"); }
 
 
-            _cmd.Get("/DB/" + key, out rs);
+            if (!_cmd.Get("/DB/" + key, out rs)) { throw new Exception("Connection Error"); }
 
             _db.Add(key, rs);
             // A second copy is kept so GetSource still returns the values as fetched after _db
