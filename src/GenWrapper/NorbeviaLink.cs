@@ -606,7 +606,7 @@ namespace GenWrapper
           }
         }
 
-        return local;
+        return exceptRemove ? newDic : local;
       }
 
       /// <summary>
