@@ -139,6 +139,11 @@ namespace GrasshopperNorbeviaLink
         /// </summary>
         private static void ProcessQueuedLogs(object state)
         {
+            Timer firedTimer;
+            lock (_timerLock)
+            {
+                firedTimer = _debounceTimer;
+            }
             // The work runs as a task so the timer thread is not held during HTTP and file I/O.
             Task.Run(async () =>
             {
@@ -218,8 +223,11 @@ namespace GrasshopperNorbeviaLink
                     // 타이머 정리
                     lock (_timerLock)
                     {
-                        _debounceTimer?.Dispose();
-                        _debounceTimer = null;
+                        if (_debounceTimer == firedTimer)
+                        {
+                            _debounceTimer?.Dispose();
+                            _debounceTimer = null;
+                        }
                     }
                 }
             });
