@@ -346,10 +346,10 @@ namespace GrasshopperNorbeviaLink
         /// </summary>
         public override bool CastTo<Q>(ref Q target)
         {
-            if (target is IGH_Goo)
+            if (typeof(IGH_Goo).IsAssignableFrom(typeof(Q)))
             {
                 IGH_Goo goo = null;
-                if (target is GH_Integer)
+                if (typeof(GH_Integer).IsAssignableFrom(typeof(Q)))
                     goo = new GH_Integer(Value.MObjectId);
 
 
