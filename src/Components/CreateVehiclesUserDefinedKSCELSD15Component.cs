@@ -75,7 +75,7 @@ namespace GrasshopperNorbeviaLink.Components
             // The uniform-load inputs copy the Korean component and also use the
             // MVHL\Load_Num_Korea list.
             data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_NUM", "No. of Uniform Load", "No. of Uniform Load", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "MVHL\\Load_Num_Korea", "USER_LOAD_TYPE=Lane", null);
-            data.AddParameter(MParameterInputType.Int, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "USER_LOAD_TYPE=Lane", null);
+            data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_W", "Uniform Load w", "Uniform Load w", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "USER_LOAD_TYPE=Lane", null);
             data.AddParameter(MParameterInputType.Number, "UNIFORM_LOAD_DIST", "Distance", "Distance", "VEH_DEFAULT\\", GH_ParamAccess.item, RequireOptionEnum.Optional, null, "", "USER_LOAD_TYPE=Lane, UNIFORM_LOAD_NUM >=2", null);
             // The key UNIFORM_LOAD_LOAD_LENGTH_L differs from the Korean key
             // UNIFORM_LOAD_LENGTH_L, and the "VEH_DEFAULT\" path turns that key into the field
