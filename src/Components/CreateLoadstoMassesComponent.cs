@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
@@ -73,7 +74,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // Any line that does not split into exactly two comma-separated parts with a
                 // numeric second part aborts the whole conversion with an exception; a case name
                 // containing a comma is therefore rejected.
-                if (lsInfo.Count != 2 || !double.TryParse(lsInfo[1], out double factor)) throw new Exception("Invalid Load Case & Factor Format : " + lcFactor);
+                if (lsInfo.Count != 2 || !double.TryParse(lsInfo[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double factor)) throw new Exception("Invalid Load Case & Factor Format : " + lcFactor);
 
                 data.AddParameter(new MParameter(MParameterInputType.Text, "LCNAME" + idx.ToString(), "", "", String.Format("vLC\\{0}\\LCNAME", idx), GH_ParamAccess.item, RequireOptionEnum.Required, null) { Value = lsInfo[0] });
                 data.AddParameter(new MParameter(MParameterInputType.Number, "FACTOR" + idx.ToString(), "", "", String.Format("vLC\\{0}\\FACTOR", idx), GH_ParamAccess.item, RequireOptionEnum.Required, null) { Value = factor });

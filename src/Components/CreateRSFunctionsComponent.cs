@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using Grasshopper.Kernel;
@@ -86,8 +87,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // A line is accepted only when it splits into exactly two numbers. Header text, a
                 // single number, or three values such as "0.1, 0.5, 0.7" are skipped silently.
                 // Repeated delimiters such as ", " count as one separator. double.TryParse uses
-                // the current culture, so the accepted decimal separator depends on the machine's
-                // settings.
+                // the invariant culture, so the decimal separator is a period on every machine.
                 foreach (var pair in pairs)
                 {
                     // Split by comma, tab, or space
@@ -96,8 +96,8 @@ namespace GrasshopperNorbeviaLink.Components
 
                     // Process valid value pairs (period and spectral acceleration)
                     if (pairValues.Count == 2 &&
-                        double.TryParse(pairValues[0], out var periodValue) &&
-                        double.TryParse(pairValues[1], out var funcValue))
+                        double.TryParse(pairValues[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var periodValue) &&
+                        double.TryParse(pairValues[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var funcValue))
                     {
                         // Add period parameter
                         data.AddParameter(new MParameter(MParameterInputType.Number, "PERIOD" + index.ToString(), "", "",

@@ -2,6 +2,7 @@ using GrasshopperNorbeviaLink.Base;
 using Grasshopper.Kernel;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace GrasshopperNorbeviaLink.Components
@@ -100,7 +101,7 @@ namespace GrasshopperNorbeviaLink.Components
                                 continue;
                             }
                             double val;
-                            if(!double.TryParse(ss[1], out val))
+                            if(!double.TryParse(ss[1], NumberStyles.Float, CultureInfo.InvariantCulture, out val))
                             {
                                 continue;
                             }
@@ -137,7 +138,7 @@ namespace GrasshopperNorbeviaLink.Components
                                 continue;
                             }
                             double val;
-                            if (!double.TryParse(ss[1], out val))
+                            if (!double.TryParse(ss[1], NumberStyles.Float, CultureInfo.InvariantCulture, out val))
                             {
                                 continue;
                             }

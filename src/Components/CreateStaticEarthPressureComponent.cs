@@ -1,6 +1,7 @@
 using GrasshopperNorbeviaLink.Base;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using GrasshopperNorbeviaLink.Properties;
@@ -71,7 +72,7 @@ namespace GrasshopperNorbeviaLink.Components
                     {
                         // A part that does not parse is skipped but keeps its index, so the
                         // numbering can have gaps.
-                        if (double.TryParse(parts[i], out double dval))
+                        if (double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out double dval))
                             data.AddParameter(new MParameter(MParameterInputType.Number, $"IN_PT_{i}", "", "", $"IN_PT\\{i}")
                             {
                                 Value = dval
@@ -81,7 +82,7 @@ namespace GrasshopperNorbeviaLink.Components
                 else
                 {
                     // A single number keeps the plain IN_PT key with no index.
-                    if (double.TryParse(inPt, out double dval))
+                    if (double.TryParse(inPt, NumberStyles.Float, CultureInfo.InvariantCulture, out double dval))
                         data.AddParameter(new MParameter(MParameterInputType.Number, "IN_PT", "", "", null)
                         {
                             Value = dval
