@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -683,11 +684,9 @@ namespace GrasshopperNorbeviaLink.Components
                                 {
                                     // Parse as double and convert to int to remove decimal
                                     double modeValue;
-                                    // Mode values are truncated toward zero after a
-                                    // culture-dependent parse, so "3.0" becomes "3". A locale with
-                                    // comma decimals may fail to parse it and leave the text as it
-                                    // is.
-                                    if (double.TryParse(cellValue, out modeValue))
+                                    // Mode values are truncated toward zero after an
+                                    // invariant-culture parse, so "3.0" becomes "3".
+                                    if (double.TryParse(cellValue, NumberStyles.Float, CultureInfo.InvariantCulture, out modeValue))
                                     {
                                         cellValue = ((int)modeValue).ToString();
                                     }
@@ -761,7 +760,7 @@ namespace GrasshopperNorbeviaLink.Components
                                 if (colName == "MODENO" || colName == "MODE" || colName == "INDEX")
                                 {
                                     double modeValue;
-                                    if (double.TryParse(cellValue, out modeValue))
+                                    if (double.TryParse(cellValue, NumberStyles.Float, CultureInfo.InvariantCulture, out modeValue))
                                     {
                                         cellValue = ((int)modeValue).ToString();
                                     }
