@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -72,6 +73,28 @@ namespace GrasshopperNorbeviaLink.Tests
                 ApiServer.RunHost(@"{ ""components"": [ { ""id"": ""pa"", ""type"": ""Perform Analysis"", ""inputs"": { ""Perform Analysis"": true } } ] }");
                 Assert.StartsWith("Model is ready for analysis: 3 nodes, 2 elements", JObject.Parse(ApiServer.Output("pa", "RESULT").Single())["message"].ToString());
             }
+        }
+
+        // Factors typed as "name,factor" read a period as the decimal point also where the machine writes a comma.
+        [Fact]
+        public void FactorsKeepTheirDecimalsOnACommaDecimalMachine()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (new ApiServer())
+                {
+                    ApiServer.RunHost(@"{ ""components"": [" + Frame + @"
+    { ""id"": ""pd"", ""type"": ""P-Delta Analysis Control"", ""inputs"": { ""ITER"": 7, ""PDEL"": [""DL,1.2""] } },
+    { ""id"": ""ltm"", ""type"": ""Loads to Masses"", ""inputs"": { ""GRAV"": 9.806, ""LCNAME_FACTOR"": [""DL, 0.5""] } },
+    { ""id"": ""mb"", ""type"": ""Norbevia Model Builder"", ""wires"": { ""DATA1"": [""n1:Node"", ""b1:Beam"", ""pd:PDeltaAnalysisControl"", ""ltm:Loads to Masses""] } } ],
+  ""actions"": [""solve"", ""click mb""] }");
+                    Assert.Equal(1.2, (double)ApiServer.Table("PDEL")["1"]["PDEL_CASES"][0]["FACTOR"]);
+                    Assert.Equal(0.5, (double)ApiServer.Table("LTOM")["1"]["vLC"][0]["FACTOR"]);
+                }
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]

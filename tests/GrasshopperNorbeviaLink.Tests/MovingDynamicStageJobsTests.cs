@@ -71,6 +71,14 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal("EU2", (string)vehicle["VEHICLE_LOAD_NAME"]);
                 Assert.Equal(new[] { 100.0, 150 }, vehicle["LOAD_ITEMS"].Select(i => (double)i["POINT_LOAD"]));
                 Assert.Equal(1.2, (double)vehicle["LOAD_ITEMS"][1]["POINT_DIST"]);
+
+                // A fractional lane load reaches the record as it is (an Int input rounded it).
+                Run(@"{'id': 'code', 'type': 'Moving Load Code', 'dropdowns': {'CODE': 'KOREA'}},
+                    {'id': 'ko', 'type': 'Vehicles - Korea', 'inputs': {'VEHICLE_LOAD_NAME': 'K2', 'UNIFORM_LOAD_W': 12.7},
+                     'dropdowns': {'Add_USER_Def': 'True', 'USER_LOAD_TYPE': 'Lane'}}",
+                    "'code:Moving Load Code', 'ko:Vehicles - Korea'");
+                Assert.Equal(12.7, (double)ApiServer.Table("MVHL").Properties().Single(p => (string)p.Value["VEHICLE_LOAD_NAME"] == "K2")
+                    .Value["VEH_DEFAULT"]["UNIFORM_LOAD_W"]);
             }
         }
 
@@ -90,6 +98,7 @@ namespace GrasshopperNorbeviaLink.Tests
                 var loadCase = ApiServer.Table("SPLC")["1"];
                 Assert.Equal("F1", (string)loadCase["aFUNCNAME"][0]);
                 Assert.Equal("CQC", (string)loadCase["COMTYPE"]);
+                Assert.Equal(1.0, (double)loadCase["PMFT"]);   // an unconnected period modification factor is neutral
             }
         }
 

@@ -1,7 +1,9 @@
 using System.Linq;
 using Grasshopper;
 using Grasshopper.Kernel;
+using Grasshopper.Kernel.Types;
 using GrasshopperNorbeviaLink.Components;
+using Newtonsoft.Json.Linq;
 using Rhino.Geometry;
 using Xunit;
 
@@ -27,6 +29,16 @@ namespace GrasshopperNorbeviaLink.Tests
             Assert.Equal(1.5, (double)json["X"]);
             Assert.Equal(-2, (double)json["Y"]);
             Assert.Equal(7.25, (double)json["Z"]);
+        }
+
+        // Grasshopper asks a record for an integer with a default (null) target, as when a Node output feeds a NODE input.
+        [Fact]
+        public void RecordsGiveTheirIdToAnIntegerInput()
+        {
+            Assert.True(((IGH_Goo)new MDataGoo(new MData(System.Guid.Empty, "Node") { Key = 5 })).CastTo(out GH_Integer id));
+            Assert.Equal(5, id.Value);
+            Assert.True(((IGH_Goo)new MObjectGoo(new MObject("NODE", 7, new JObject()))).CastTo(out id));
+            Assert.Equal(7, id.Value);
         }
     }
 }

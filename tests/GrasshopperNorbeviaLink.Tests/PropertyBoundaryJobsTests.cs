@@ -33,8 +33,11 @@ namespace GrasshopperNorbeviaLink.Tests
                      'dropdowns': {'CODE': 'CEB_FIP_2010'}},
                     {'id': 'st', 'type': 'Comp.Strength', 'inputs': {'KEY': 1, 'NAME': 'CP1', 'STRENGTH': 30000, 'A': 4.5, 'B': 0.95}, 'dropdowns': {'CODENAME': 'ACI'}},
                     {'id': 'tl', 'type': 'Time Dependent Material Link', 'inputs': {'KEY': 2, 'TDMT_NAME': 'CS1', 'TDME_NAME': 'CP1'}},
-                    {'id': 'ep', 'type': 'Change Property', 'inputs': {'KEY': 1, 'H_VS': 0.5}}",
-                    "ms:SteelMaterial", "mu:User Material", "s1:Section", "th:Thickness", "cs:Creep/Shrinkage", "st:Comp.Strength",
+                    {'id': 'ep', 'type': 'Change Property', 'inputs': {'KEY': 1, 'H_VS': 0.5}},
+                    {'id': 'sk', 'type': 'Shape User', 'inputs': {'STRK_H': 0.5, 'STRK_B': 0.3}, 'dropdowns': {'SHAPE': 'STRK'}},
+                    {'id': 's2', 'type': 'Section', 'inputs': {'KEY': 2, 'SECT_NAME': 'SR', 'SECTION_PLANE': {'plane': {'origin': [0, 0, 0], 'normal': [0, 0, 1]}}},
+                     'wires': {'SHAPE': 'sk:ShapeUser', 'MATL': 'ms:SteelMaterial', 'OFFSET': 'co:Change Offset', 'OPTION': 'ao:Additional Option'}}",
+                    "s2:Section", "ms:SteelMaterial", "mu:User Material", "s1:Section", "th:Thickness", "cs:Creep/Shrinkage", "st:Comp.Strength",
                     "tl:Time Dependent Material Link", "ep:Change Property");
 
                 var matl = ApiServer.Table("MATL");
@@ -44,6 +47,7 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal(new[] { 0.4, 0.2, 0.02, 0.04 }, sect["SECT_I"]["vSIZE"].Values<double>());
                 Assert.Equal("LT", (string)sect["OFFSET_PT"]);
                 Assert.Equal(7.6322, (double)sect["MATL_ELAST"]);
+                Assert.Equal(new[] { 0.5, 0.3 }, ApiServer.Table("SECT")["2"]["SECT_BEFORE"]["SECT_I"]["vSIZE"].Values<double>());
                 Assert.Equal(0.25, (double)ApiServer.Table("THIK")["1"]["T_OUT"]);
                 Assert.Equal(70, (double)ApiServer.Table("TDMT")["1"]["HU"]);
                 Assert.Equal(0.95, (double)ApiServer.Table("TDME")["1"]["B"]);
