@@ -43,7 +43,7 @@ namespace GrasshopperNorbeviaLink.Tests
     { ""id"": ""b1"", ""type"": ""Beam"", ""inputs"": { ""LINE"": [{ ""line"": [[0,0,0],[6,0,0]] }, { ""line"": [[6,0,0],[6,0,4]] }], ""SECT"": 1 }, ""dropdowns"": { ""TYPE"": ""BEAM"" } },";
 
         [Fact]
-        public void Job15AnalysisControlDataReachTheServerAndPerformAnalysisAnswers()
+        public void AnalysisControlDataReachTheServerAndPerformAnalysisAnswers()
         {
             using (new ApiServer())
             {
@@ -98,7 +98,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job16ResultTablesReadTheExportFile()
+        public void ResultTablesReadTheExportFile()
         {
             using (new ApiServer())
             {
@@ -185,7 +185,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job17ToolsSendGetDrawImportAndDelete()
+        public void ToolsSendGetDrawImportAndDelete()
         {
             using (new ApiServer())
             {
@@ -229,7 +229,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job18DropdownChoiceIsSavedRestoredAndTheSheetDialogSetsValues()
+        public void DropdownChoiceIsSavedRestoredAndTheSheetDialogSetsValues()
         {
             using (new ApiServer())
             {
@@ -263,7 +263,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job18CheckboxClickFlipsTheValueTheInputsAndTheRecord()
+        public void CheckboxClickFlipsTheValueTheInputsAndTheRecord()
         {
             using (new ApiServer())
             {
@@ -293,7 +293,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job18SheetDialogListsOnlyWhatAUserMayType()
+        public void SheetDialogListsOnlyWhatAUserMayType()
         {
             using (new ApiServer())
             {

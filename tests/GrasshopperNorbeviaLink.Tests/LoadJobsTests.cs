@@ -6,7 +6,7 @@ using static GenWrapper.NorbeviaLink;
 
 namespace GrasshopperNorbeviaLink.Tests
 {
-    /// <summary>Jobs 7 (static loads), 8 (temperature), 9 (prestress), 13 (settlement) and 14 (initial forces):
+    /// <summary>Static loads, temperature, prestress, settlement and initial forces:
     /// definitions run by the host, each component sent by its own button to the API stand-in.</summary>
     [Collection("NorbeviaSettings")]
     public class LoadJobsTests
@@ -15,7 +15,7 @@ namespace GrasshopperNorbeviaLink.Tests
             "], 'actions': ['solve', " + string.Join(", ", send.Select(id => "'click " + id + "'")) + ", 'solve']}").Replace('\'', '"'));
 
         [Fact]
-        public void Job7_StaticLoadsReachTheServer()
+        public void StaticLoadsReachTheServer()
         {
             using (new ApiServer())
             {
@@ -46,7 +46,7 @@ namespace GrasshopperNorbeviaLink.Tests
         // Items of a stored pressure load type carry serial IDs on from the element's earlier load (once 0 past
         // the first) and no display-only Edge Face; the solid version's Uniform choice stays off the record.
         [Fact]
-        public void Job7_SeismicParametersAndPressureLoadTypesSendTheirOwnValues()
+        public void SeismicParametersAndPressureLoadTypesSendTheirOwnValues()
         {
             using (new ApiServer())
             {
@@ -83,7 +83,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job8_TemperatureLoadsReachTheServer()
+        public void TemperatureLoadsReachTheServer()
         {
             using (new ApiServer())
             {
@@ -110,7 +110,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job9_PrestressReachesTheServer()
+        public void PrestressReachesTheServer()
         {
             using (new ApiServer())
             {
@@ -140,7 +140,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job13_SettlementReachesTheServer()
+        public void SettlementReachesTheServer()
         {
             using (new ApiServer())
             {
@@ -160,7 +160,7 @@ namespace GrasshopperNorbeviaLink.Tests
         // The control data's bUSECOMB choice must be a True/False dropdown (its list set as ValueListSource ""),
         // or the load case name it reveals never appears and the record goes without it.
         [Fact]
-        public void Job14_InitialForcesReachTheServer()
+        public void InitialForcesReachTheServer()
         {
             using (new ApiServer())
             {

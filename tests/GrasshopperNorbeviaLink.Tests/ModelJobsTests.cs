@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GrasshopperNorbeviaLink.Tests
 {
-    /// <summary>Jobs 2 (settings), 3 (nodes and elements) and 4 (project and structure), run by the host against
+    /// <summary>Settings, nodes and elements, project and structure, run by the host against
     /// the API stand-in.</summary>
     [Collection("NorbeviaSettings")]
     public class ModelJobsTests
@@ -19,7 +19,7 @@ namespace GrasshopperNorbeviaLink.Tests
         static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         [Fact]
-        public void Job2_SettingsDialogSetting_AndUpdateComponents()
+        public void SettingsDialogSetting_AndUpdateComponents()
         {
             var option = NorbeviaSettingOption.INSTANCE;
             using (new ApiServer())
@@ -56,7 +56,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job3_NodesAndElementsShareNodesAndDropFreeOnes()
+        public void NodesAndElementsShareNodesAndDropFreeOnes()
         {
             using (new ApiServer())
             {
@@ -85,7 +85,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job4_GroupsStoriesAndSpansReachTheServer()
+        public void GroupsStoriesAndSpansReachTheServer()
         {
             using (new ApiServer())
             {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GrasshopperNorbeviaLink.Tests
 {
-    /// <summary>Jobs 10 (moving load), 11 (dynamic loads) and 12 (construction stage): definitions run by the host,
+    /// <summary>Moving load, dynamic loads and construction stage: definitions run by the host,
     /// sent by the Model Builder to the API stand-in.</summary>
     [Collection("NorbeviaSettings")]
     public class MovingDynamicStageJobsTests
@@ -17,7 +17,7 @@ namespace GrasshopperNorbeviaLink.Tests
         // standard-vehicle choices, which were missing from the record while CreateAttributes set the attributes
         // only after their first update.
         [Fact]
-        public void Job10_MovingLoadDataReachTheServer()
+        public void MovingLoadDataReachTheServer()
         {
             using (new ApiServer())
             {
@@ -52,7 +52,7 @@ namespace GrasshopperNorbeviaLink.Tests
         // Eurocode Load Model 2,4 shows its axle inputs (their condition named the JSON path USER_LOAD_TYPE), and every
         // vehicle first checks the model's moving load code through its base (the overrides never called it).
         [Fact]
-        public void Job10_VehiclesShowTheirAxlesAndCheckTheMovingLoadCode()
+        public void VehiclesShowTheirAxlesAndCheckTheMovingLoadCode()
         {
             using (new ApiServer())
             {
@@ -83,7 +83,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job11_SpectrumFunctionAndLoadCaseReachTheServer()
+        public void SpectrumFunctionAndLoadCaseReachTheServer()
         {
             using (new ApiServer())
             {
@@ -103,7 +103,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job12_ConstructionStageDataReachTheServer()
+        public void ConstructionStageDataReachTheServer()
         {
             using (new ApiServer())
             {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GrasshopperNorbeviaLink.Tests
 {
-    /// <summary>Jobs 5 (properties, with the section outline) and 6 (boundary): definitions run by the host and sent
+    /// <summary>Properties (with the section outline) and boundary: definitions run by the host and sent
     /// by the Model Builder to the API stand-in.</summary>
     [Collection("NorbeviaSettings")]
     public class PropertyBoundaryJobsTests
@@ -15,7 +15,7 @@ namespace GrasshopperNorbeviaLink.Tests
             "']}}], 'actions': ['solve', 'click mb', 'solve']}").Replace('\'', '"'));
 
         [Fact]
-        public void Job5_PropertiesAndSectionOutline()
+        public void PropertiesAndSectionOutline()
         {
             using (new ApiServer())
             {
@@ -69,7 +69,7 @@ namespace GrasshopperNorbeviaLink.Tests
         }
 
         [Fact]
-        public void Job6_BoundaryConditionsReachTheServer()
+        public void BoundaryConditionsReachTheServer()
         {
             using (new ApiServer())
             {
