@@ -19,11 +19,11 @@ namespace GrasshopperNorbeviaLink.Components
 
 
         /// <summary>
-        /// Both exposure overrides use the same raw cast. Changing one alone would make the
+        /// Both exposure overrides use the same exposure. Changing one alone would make the
         /// component appear differently in the civil and general menus.
         /// </summary>
-        public override GH_Exposure ExposureCivil => (GH_Exposure)16;
-        public override GH_Exposure ExposureGen => (GH_Exposure)16;
+        public override GH_Exposure ExposureCivil => GH_Exposure.quarternary;
+        public override GH_Exposure ExposureGen => GH_Exposure.quarternary;
 
         /// <summary>
         /// Grasshopper stores this GUID in saved definitions to find the component again. It must

@@ -18,11 +18,11 @@ namespace GrasshopperNorbeviaLink.Components
 
 
         /// <summary>
-        /// Both exposure overrides use the same raw cast. Keep them equal so the component shows
+        /// Both exposure overrides use the same exposure. Keep them equal so the component shows
         /// the same way in both menus.
         /// </summary>
-        public override GH_Exposure ExposureCivil => (GH_Exposure)16;
-        public override GH_Exposure ExposureGen => (GH_Exposure)16;
+        public override GH_Exposure ExposureCivil => GH_Exposure.quarternary;
+        public override GH_Exposure ExposureGen => GH_Exposure.quarternary;
 
         /// <summary>
         /// This GUID identifies the component in saved definitions. It must never change and must

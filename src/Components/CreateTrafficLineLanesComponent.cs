@@ -34,15 +34,15 @@ namespace GrasshopperNorbeviaLink.Components
             // match the chosen value exactly.
             data.AddParameter(MParameterInputType.Text,     "GROUP_NAME",     "Name of Structure Group",      "Name of Structure Group", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Required, null, "", "LOAD_DIST=CROSS");
             // Both skew defaults are given as int 0 on a Number input.
-            data.AddParameter(MParameterInputType.Number,   "SKEW_START",     "Skew Start",                   "Skew Start", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, (int)0, "", "LOAD_DIST=CROSS");
-            data.AddParameter(MParameterInputType.Number,   "SKEW_END",       "Skew End",                     "Skew End", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, (int)0, "", "LOAD_DIST=CROSS");
+            data.AddParameter(MParameterInputType.Number,   "SKEW_START",     "Skew Start",                   "Skew Start", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, "", "LOAD_DIST=CROSS");
+            data.AddParameter(MParameterInputType.Number,   "SKEW_END",       "Skew End",                     "Skew End", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, "", "LOAD_DIST=CROSS");
             data.AddParameter(MParameterInputType.Text,     "MOVING",         "Moving Direction",             "Moving Direction", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Required, null, "#");
-            data.AddParameter(MParameterInputType.Number,   "WHEEL_SPACE",    "Wheel Spacing",                "Wheel Spacing", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, (int)0);
+            data.AddParameter(MParameterInputType.Number,   "WHEEL_SPACE",    "Wheel Spacing",                "Wheel Spacing", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
             data.AddParameter(MParameterInputType.Number,   "WIDTH",          "Lane Width",                   "Lane Width", @"COMMON\");
-            data.AddParameter(MParameterInputType.Bool,     "OPT_AUTO_LANE",  "Transverse Lane Optimization", "Transverse Lane Optimization", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, (bool)false);
+            data.AddParameter(MParameterInputType.Bool,     "OPT_AUTO_LANE",  "Transverse Lane Optimization", "Transverse Lane Optimization", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, false);
             // The allowed width applies only when OPT_AUTO_LANE is TRUE. Since that option
             // defaults to false, this input is normally not used.
-            data.AddParameter(MParameterInputType.Number,   "ALLOW_WIDTH",    "Allow Width",                  "Allow Width", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, (int)0, "", "OPT_AUTO_LANE=TRUE");
+            data.AddParameter(MParameterInputType.Number,   "ALLOW_WIDTH",    "Allow Width",                  "Allow Width", @"COMMON\", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, "", "OPT_AUTO_LANE=TRUE");
             // LANE_ITEMS has no COMMON\ path, so it sits outside the COMMON section of the record.
             data.AddParameter(MParameterInputType.Data,     "LANE_ITEMS",     "Lane Items",                   "Lane Items", "", GH_ParamAccess.list);
             data.Output = new MParameter(MParameterInputType.Data, "TrafficLineLanes", "Traffic Line Lanes", "Traffic Line Lanes", "Traffic Line Lanes");
