@@ -130,9 +130,9 @@ namespace GrasshopperNorbeviaLink.Components
             	MParameterInputType.Text,
             	"EXPORT_PATH",
             	"",
-            	marm_string: null,
-            	mgha_access: GH_ParamAccess.item,
-            	mre_option: RequireOptionEnum.Required)
+            	desc: null,
+            	access: GH_ParamAccess.item,
+            	optional: RequireOptionEnum.Required)
             	{
             		Value = export_path
             	});
@@ -148,9 +148,9 @@ namespace GrasshopperNorbeviaLink.Components
                         MParameterInputType.Bool,
                         "OPT_CS",
                         "",
-                        marm_string: null,
-                        mgha_access: GH_ParamAccess.item,
-                        mre_option: RequireOptionEnum.Required)
+                        desc: null,
+                        access: GH_ParamAccess.item,
+                        optional: RequireOptionEnum.Required)
                 	{
                 		Value = true
                 	});

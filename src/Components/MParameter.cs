@@ -32,13 +32,10 @@ namespace GrasshopperNorbeviaLink.Components
             GH_ParamAccess access = GH_ParamAccess.item, RequireOptionEnum optional = RequireOptionEnum.Required, object defaultValue = null,
             string dropDownitemList = null, string visibleCondtion = null, string replace = null,
             // the names another version of this constructor used, mapped onto the ones above
-            string description = null, RequireOptionEnum? requireOption = null, object value = null, string userData = null, string userFilter = null,
-            string marm_string = null, GH_ParamAccess? mgha_access = null, RequireOptionEnum? mre_option = null)
+            string description = null, RequireOptionEnum? requireOption = null, object value = null, string userData = null, string userFilter = null)
         {
-            desc = desc ?? marm_string;
             jKey = jKey ?? description;
-            access = mgha_access ?? access;
-            optional = requireOption ?? mre_option ?? optional;
+            optional = requireOption ?? optional;
             defaultValue = defaultValue ?? value;
             dropDownitemList = dropDownitemList ?? userData;
             visibleCondtion = visibleCondtion ?? userFilter;
