@@ -36,7 +36,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Required;
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ECC", "Eccentricity",
@@ -44,7 +44,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 // Code-specific inputs such as this one are sent with their defaults even when the
@@ -54,7 +54,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "FACT", "Factor(Korea, AASHTO Standard, Taiwan code)",
@@ -62,7 +62,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Bool, "SPAN_START", "Span Start(Korea, AASHTO Standard, AASHO LRFD, PENNDOT, China, Taiwan, Australia, Poland)",
@@ -70,7 +70,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = false;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "CENT_F", "Centrifugal force factor (AASHTO LRFD)",
@@ -80,7 +80,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // default is null.
                 p.DefaultValue = 0.5;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             data.Output = new MParameter(MParameterInputType.Data, "LaneItemsofTrafficLineLanes",
                 "Lane Items of Traffic Line Lanes", "Lane Items of Traffic Line Lanes",

@@ -34,7 +34,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Required;
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "OFFSET", "Offset Distance to Lane Center",
@@ -42,7 +42,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "IMPACT_FACTOR", "Impact Factor",
@@ -50,7 +50,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Bool, "bSPAN_START", "Span Start(Common except for Korea, AASHTO Standard, AASHO LRFD, PENNDOT, China, Taiwan)",
@@ -60,7 +60,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // of false.
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ECCEN_VERT_LOAD", "Eccentricity of Vertical Loads to Consider Cant(Eurocode)",
@@ -68,7 +68,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "CENT_F", "Centrifugal force factor (AASHTO LRFD)",
@@ -78,7 +78,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // therefore supplies no value.
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             data.Output = new MParameter(MParameterInputType.Data, "LaneItemsofTrafficSurfaceLanes", 
                 "Lane Items of Traffic Surface Lanes", "Lane Items of Traffic Surface Lanes",

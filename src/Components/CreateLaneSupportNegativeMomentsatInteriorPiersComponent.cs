@@ -34,7 +34,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // KEY is fixed at 0, so each run writes the same single record.
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Text, "TYPE", "Type",
@@ -43,7 +43,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.DefaultValue = null;
                 // A value list source of "#" is used by TYPE, ELEMENT_TYPE and POSITION alike.
                 p.ValueListSource = "#";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Text, "GROUP_NAME", "Group Name",
@@ -53,7 +53,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.ValueListSource = "";
                 // GROUP_NAME applies only when TYPE is "Auto Input"; the tag text must match the
                 // TYPE value exactly.
-                p.JsonTags = "TYPE=Auto Input";
+                p.VisibleCondition = "TYPE=Auto Input";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Int, "ELEMENT_NO", "Element No.",
@@ -62,7 +62,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.DefaultValue = null;
                 p.ValueListSource = "";
                 // ELEMENT_NO, ELEMENT_TYPE and POSITION apply only when TYPE is "User Input".
-                p.JsonTags = "TYPE=User Input";
+                p.VisibleCondition = "TYPE=User Input";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Text, "ELEMENT_TYPE", "Element Type",
@@ -70,7 +70,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Required;
                 p.DefaultValue = null;
                 p.ValueListSource = "#";
-                p.JsonTags = "TYPE=User Input";
+                p.VisibleCondition = "TYPE=User Input";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Text, "POSITION", "POSITION",
@@ -78,7 +78,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Required;
                 p.DefaultValue = null;
                 p.ValueListSource = "#";
-                p.JsonTags = "TYPE=User Input";
+                p.VisibleCondition = "TYPE=User Input";
             }
             data.Output = new MParameter(MParameterInputType.Data, "LaneSupportNegativeMomentsatInteriorPiers",
                 "Lane Support - Negative Moments at Interior Piers", "Lane Support - Negative Moments at Interior Piers",

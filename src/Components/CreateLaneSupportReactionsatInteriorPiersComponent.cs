@@ -33,7 +33,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Required;
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Int, "NODE", "Node",
@@ -42,7 +42,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Fixed;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             data.Output = new MParameter(MParameterInputType.Data, "LaneSupportReactionsatInteriorPiers",
                 "Lane Support Reactions at Interior Piers", "Lane Support Reactions at Interior Piers",

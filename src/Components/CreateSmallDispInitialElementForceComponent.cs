@@ -41,7 +41,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // record.
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Text, "ELEM_TYPE", "Element Type",
@@ -51,7 +51,7 @@ namespace GrasshopperNorbeviaLink.Components
                 // Valid element types are looked up from the INMF\ELEM_TYPE value list rather than
                 // checked here.
                 p.ValueListSource = "INMF\\ELEM_TYPE";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Int, "ELEM_KEY", "Element ID",
@@ -59,7 +59,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Required;
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 // The fourth argument is the JSON path: ELEMENT_FORCES\0 places this value at
@@ -71,7 +71,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES1", "Shear(y)-i",
@@ -79,7 +79,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES2", "Shear(z)-i",
@@ -87,7 +87,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES3", "Torsion-i",
@@ -95,7 +95,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES4", "Moment(y)-i",
@@ -103,7 +103,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES5", "Moment(z)-i",
@@ -111,7 +111,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 // Index 6 begins the j-end block; keep the same component order as the i-end block
@@ -121,7 +121,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES7", "Shear(y)-j",
@@ -129,7 +129,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES8", "Shear(z)-j",
@@ -137,7 +137,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES9", "Torsion-j",
@@ -145,7 +145,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES10", "Moment(y)-j",
@@ -153,7 +153,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Number, "ELEMENT_FORCES11", "Moment(z)-j",
@@ -161,7 +161,7 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             // The single item output carries the assembled record to downstream components.
             data.Output = new MParameter(MParameterInputType.Data, "SmallDispInitialElementForce",

@@ -37,30 +37,30 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.Fixed;
                 p.DefaultValue = 0;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Bool, "bUSECOMB", "Use Initial Force Combination", "Use Initial Force Combination", "", GH_ParamAccess.item);
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = false;
                 p.ValueListSource = "";
-                p.JsonTags = "";
+                p.VisibleCondition = "";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Bool, "bADDLC", "Use Add Initial Force to Element Force", "Use Add Initial Force to Element Force", "", GH_ParamAccess.item);
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = false;
                 p.ValueListSource = "";
-                // The JsonTags condition bUSECOMB=FALSE ties this input to the single load case
+                // The visibility condition bUSECOMB=FALSE ties this input to the single load case
                 // mode; it belongs with LCNAME and bCHECK_GEOM_STIFF.
-                p.JsonTags = "bUSECOMB=FALSE";
+                p.VisibleCondition = "bUSECOMB=FALSE";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Text, "LCNAME", "Load Case Name", "Load Case Name", "", GH_ParamAccess.item);
                 p.RequireOption = RequireOptionEnum.Required;
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "bUSECOMB=FALSE";
+                p.VisibleCondition = "bUSECOMB=FALSE";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Text, "COMB_LIST", "Initial Force Combination Case", "Initial Force Combination Case", "", GH_ParamAccess.list);
@@ -69,14 +69,14 @@ namespace GrasshopperNorbeviaLink.Components
                 p.RequireOption = RequireOptionEnum.DisplayOnly;
                 p.DefaultValue = null;
                 p.ValueListSource = "";
-                p.JsonTags = "bUSECOMB=TRUE";
+                p.VisibleCondition = "bUSECOMB=TRUE";
             }
             {
                 var p = data.AddParameter(MParameterInputType.Bool, "bCHECK_GEOM_STIFF", "Check to Reflect Initial Axial Forces into Geometric Stiffness", "Check to Reflect Initial Axial Forces into Geometric Stiffness", "", GH_ParamAccess.item);
                 p.RequireOption = RequireOptionEnum.Optional;
                 p.DefaultValue = false;
                 p.ValueListSource = "";
-                p.JsonTags = "bUSECOMB=FALSE";
+                p.VisibleCondition = "bUSECOMB=FALSE";
             }
             data.Output = new MParameter(MParameterInputType.Data, "SmallDispInitialForceControlData",
                 "Small Disp. Initial Force Control Data", "Small Disp. Initial Force Control Data",
@@ -128,7 +128,7 @@ namespace GrasshopperNorbeviaLink.Components
                     p0.RequireOption = RequireOptionEnum.Required;
                     p0.DefaultValue = null;
                     p0.ValueListSource = null;
-                    p0.JsonTags = null;
+                    p0.VisibleCondition = null;
                     p0.Value = lcname;
 
                     var p1 = new MParameter(MParameterInputType.Number, "FACTOR" + index.ToString(), "",
@@ -136,7 +136,7 @@ namespace GrasshopperNorbeviaLink.Components
                     p1.RequireOption = RequireOptionEnum.Required;
                     p1.DefaultValue = null;
                     p1.ValueListSource = null;
-                    p1.JsonTags = null;
+                    p1.VisibleCondition = null;
                     p1.Value = factor;
                     data.AddParameter(p0);
                     data.AddParameter(p1);

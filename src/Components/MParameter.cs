@@ -120,11 +120,10 @@ namespace GrasshopperNorbeviaLink.Components
         public string JKey { get; set; } = null;
         public object DefaultValue { get; set; } = null;
         public string DropDownListPath { get; set; } = null;
-        public string VisibleCondition { get; private set; } = null;
-        // the names another version used for DropDownListPath and VisibleCondition; an empty list of a Bool is
-        // the True/False list, as in MData.AddParameter
+        public string VisibleCondition { get; set; } = null;
+        // the name another version used for DropDownListPath; an empty list of a Bool is the True/False list, as
+        // in MData.AddParameter
         public string ValueListSource { get => DropDownListPath; set => DropDownListPath = string.IsNullOrEmpty(value) && InputType == MParameterInputType.Bool ? "Bool" : value; }
-        public string JsonTags { get => VisibleCondition; set => VisibleCondition = value; }
 
         public string Replace { get; set; } = null;
         public RequireOptionEnum RequireOption { get; set; } = RequireOptionEnum.Required;
