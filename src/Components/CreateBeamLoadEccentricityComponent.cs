@@ -26,7 +26,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Int, "ECCEN_TYPE", "Eccentricity Type", "Eccentricity Type\r\nCentroid : 0\r\nOffset : 1", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
             // The allowed directions are LY, LZ, GX, GY and GZ, taken from the
             // BeamLoadEccentricityDirection value set.
-            data.AddParameter(MParameterInputType.Text, "ECCEN_DIR", "Eccentricity Direction", "Eccentricity Direction\r\nLocal y : \"LY\"\r\nLocal z : \"LZ\"\r\nGlobal X : \"GX\"\r\nGlobal Y : \"GY\"\r\nGlobal Z : \"GZ\"", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, parameterName: @"Load\BeamLoadEccentricityDirection");
+            data.AddParameter(MParameterInputType.Text, "ECCEN_DIR", "Eccentricity Direction", "Eccentricity Direction\r\nLocal y : \"LY\"\r\nLocal z : \"LZ\"\r\nGlobal X : \"GX\"\r\nGlobal Y : \"GY\"\r\nGlobal Z : \"GZ\"", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, listPath: @"Load\BeamLoadEccentricityDirection");
             data.AddParameter(MParameterInputType.Number, "I_END", "Distance I-End", "Distance I-End", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
             // J_END is only meaningful when USE_J_END is true.
             data.AddParameter(MParameterInputType.Bool, "USE_J_END", "J-End Option", "J-End Option", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Optional, false);

@@ -33,9 +33,9 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Text, "GROUP_NAME", "Load Group Name", "Load Group Name", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Optional);
             data.AddParameter(MParameterInputType.Text, "LCNAME", "Load Case Name", "Load Case Name", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required);
             // CMD, TYPE and DIRECTION take their allowed values from their named Load value sets.
-            data.AddParameter(MParameterInputType.Text, "CMD", "Load classification", "Load classification", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, parameterName: @"Load\BeamLoadCmd");
-            data.AddParameter(MParameterInputType.Text, "TYPE", "Load Type", "Load Type", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, parameterName: @"Load\BeamLoadType");
-            data.AddParameter(MParameterInputType.Text, "DIRECTION", "Direction", "Direction", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, parameterName: @"Load\BeamLoadDirection");
+            data.AddParameter(MParameterInputType.Text, "CMD", "Load classification", "Load classification", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, listPath: @"Load\BeamLoadCmd");
+            data.AddParameter(MParameterInputType.Text, "TYPE", "Load Type", "Load Type", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, listPath: @"Load\BeamLoadType");
+            data.AddParameter(MParameterInputType.Text, "DIRECTION", "Direction", "Direction", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Required, listPath: @"Load\BeamLoadDirection");
             data.AddParameter(MParameterInputType.Bool, "USE_PROJECTION", "Projection", "Projection", @"ITEMS\0\", GH_ParamAccess.item, RequireOptionEnum.Optional, false);
             // Distances and loads are stored as parallel arrays D and P, where index i pairs
             // distance xi+1 with load vi+1.

@@ -26,7 +26,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Text, "NAME", "Pressure Load Type Name", "Pressure Load Type Name", "", GH_ParamAccess.item, RequireOptionEnum.Required);
             data.AddParameter(MParameterInputType.Text, "DESC", "Description", "Description");
             // The element type must be one of the values in the PSLT ELEM_TYPE set.
-            data.AddParameter(MParameterInputType.Text, "ELEM_TYPE", "Element Type", "Element Type", "", GH_ParamAccess.item, RequireOptionEnum.Required, parameterName: @"PSLT\ELEM_TYPE");
+            data.AddParameter(MParameterInputType.Text, "ELEM_TYPE", "Element Type", "Element Type", "", GH_ParamAccess.item, RequireOptionEnum.Required, listPath: @"PSLT\ELEM_TYPE");
 
             // With DisplayOnly, LOADITEMS is not written as a field itself; AddUserParameter
             // copies its contents.

@@ -53,7 +53,7 @@ namespace GrasshopperNorbeviaLink.Components
                  "Shape",
                  "Shape",
                  "SECT_BEFORE\\",
-                 paramPath: "SECT\\SHAPE_PSC_1CELL");
+                 listPath: "SECT\\SHAPE_PSC_1CELL");
 
             // OUTER_H and INNER_H have empty paths and take Data. They expect the outputs of the
             // Outer-Dimension and Inner-Dimension components, which carry their own SECT_BEFORE

@@ -39,7 +39,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.APIKEY = "POST/TABLE";
 
             data.AddParameter(MParameterInputType.Text, "TABLE_NAME", "Table Name", "Table Name", "");
-            data.AddParameter(MParameterInputType.Text, "TABLE_TYPE", "Result Table Type", "Result Table Type", "", GH_ParamAccess.item, RequireOptionEnum.Required, value: null, dataPath: "TABLE\\PLANE_STRESS_TYPE");
+            data.AddParameter(MParameterInputType.Text, "TABLE_TYPE", "Result Table Type", "Result Table Type", "", GH_ParamAccess.item, RequireOptionEnum.Required, value: null, listPath: "TABLE\\PLANE_STRESS_TYPE");
             data.AddParameter(MParameterInputType.Text, "COMPONENTS", "Components of Result Table", "Components of Result Table", "", GH_ParamAccess.list, RequireOptionEnum.Fixed);
             data.AddParameter(MParameterInputType.Text, "ELEM_INPUT", "Element No. Input", "Element No.Input", "", GH_ParamAccess.list, RequireOptionEnum.Required);
             data.AddParameter(MParameterInputType.Text, "LOAD_CASE_NAMES", "Static Load / Load Combination Name & Type", "Static Load / Load Combination Name & Type", "", GH_ParamAccess.list, RequireOptionEnum.Required);

@@ -42,7 +42,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Text, "aFUNCNAME", "Spectrum Name List", "Spectrum Name List", "", GH_ParamAccess.list, RequireOptionEnum.Required);
             data.AddParameter(MParameterInputType.Text, "COMTYPE", "Modal Combination Type", "Modal Combination Type", "", GH_ParamAccess.item, RequireOptionEnum.Optional, "CQC", "SFLC\\COMTYPE");
             data.AddParameter(MParameterInputType.Bool, "bADDSIGN", "Add signs to the results", "Add signs to the results", "", GH_ParamAccess.item, RequireOptionEnum.Optional, false);
-            data.AddParameter(MParameterInputType.Int, "iSIGNTYPE", "Add signs to the results type", "Add signs to the results type", "", GH_ParamAccess.item, RequireOptionEnum.Optional, 1, type: "O");
+            data.AddParameter(MParameterInputType.Int, "iSIGNTYPE", "Add signs to the results type", "Add signs to the results type", "", GH_ParamAccess.item, RequireOptionEnum.Optional, 1, listPath: "O");
             data.AddParameter(MParameterInputType.Bool, "bMODE", "Select mode shapes", "Select mode shapes", "", GH_ParamAccess.item, RequireOptionEnum.Optional, false);
             // DisplayOnly: the text is not sent directly but parsed by AddUserParameter into
             // bUSE/MSFACTOR pairs. The condition limits it to bMODE being true.
@@ -52,7 +52,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Bool, "bCDAMP", "Correction by Damping Ratio", "Correction by Damping Ratio", "", GH_ParamAccess.item, RequireOptionEnum.Optional, false, condition: "bDAMP=TRUE");
             // iMDTYPE selects which damping inputs apply: the 1-conditioned inputs give direct
             // ratios and the 2-conditioned inputs give proportional coefficients.
-            data.AddParameter(MParameterInputType.Int, "iMDTYPE", "Damping Method", "Damping Method", "", GH_ParamAccess.item, RequireOptionEnum.Required, type: "SFLC\\IMDTYPE", condition: "bDAMP=TRUE");
+            data.AddParameter(MParameterInputType.Int, "iMDTYPE", "Damping Method", "Damping Method", "", GH_ParamAccess.item, RequireOptionEnum.Required, listPath: "SFLC\\IMDTYPE", condition: "bDAMP=TRUE");
             data.AddParameter(MParameterInputType.Number, "DALL", "Damping ratio for all modes", "Damping ratio for all modes", "", GH_ParamAccess.item, RequireOptionEnum.Optional, null, condition: "bDAMP=TRUE,iMDTYPE=1");
             // Also DisplayOnly; it is parsed into iMODE/DAMPING pairs by AddUserParameter.
             data.AddParameter(MParameterInputType.Text, "aDAMPING", "Modal damping overrides - damping ratio List", "Modal damping overrides - damping ratio List", "", GH_ParamAccess.list, RequireOptionEnum.DisplayOnly, condition: "bDAMP=TRUE,iMDTYPE=1");

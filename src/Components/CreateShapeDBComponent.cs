@@ -65,7 +65,7 @@ namespace GrasshopperNorbeviaLink.Components
                  "Shape",
                  "Shape",
                  "SECT_BEFORE\\",
-                 paramPath: "SECTION\\SHAPE_DB");
+                 listPath: "SECTION\\SHAPE_DB");
 
             // DB Name
             data.AddParameter(
@@ -74,7 +74,7 @@ namespace GrasshopperNorbeviaLink.Components
                  "DB Name",
                  "DB Name",
                  "SECT_BEFORE\\SECT_I\\",
-                 paramPath: "SECTION\\DB_NAME");
+                 listPath: "SECTION\\DB_NAME");
 
             // Section Name
             data.AddParameter(
@@ -83,7 +83,7 @@ namespace GrasshopperNorbeviaLink.Components
                  "Section Name",
                  "Section Name",
                  "SECT_BEFORE\\SECT_I\\",
-                 paramPath: "SECTION\\SECT_NAME");
+                 listPath: "SECTION\\SECT_NAME");
 
 
             // The output is typed Data and carries the database section selection.

@@ -53,9 +53,9 @@ namespace GrasshopperNorbeviaLink.Components
             // enforces it.
             data.AddParameter(MParameterInputType.Int, "FACE_NO", "Solid Face ID (1~6)", "Solid Face ID (1~6)", "", GH_ParamAccess.item, RequireOptionEnum.Optional, 1, "PNLA\\FACE_NO", "", null);
             data.AddParameter(MParameterInputType.Text, "LOAD_DIR", "Load Direction", "Load Direction", "", GH_ParamAccess.item,
-              RequireOptionEnum.Required, defObj: null, propkey: "PNLA\\LOAD_DIR", ignorename: "", unit: null);
+              RequireOptionEnum.Required, defObj: null, listPath: "PNLA\\LOAD_DIR", cond: "");
             data.AddParameter(MParameterInputType.Text, "PROJECT_TYPE", "Projection Type", "Projection Type", "", GH_ParamAccess.item,
-              RequireOptionEnum.Required, defObj: null, propkey: "PNLA\\PROJECT_TYPE", ignorename: "", unit: null);
+              RequireOptionEnum.Required, defObj: null, listPath: "PNLA\\PROJECT_TYPE", cond: "");
             data.AddParameter(MParameterInputType.Bool, "bDEFINE_NODE", "Node Defining Loading Area", "Node Defining Loading Area", "", GH_ParamAccess.item, RequireOptionEnum.Required, false);
             // CONNECT_NODE is the only list input, taking a list of node IDs rather than a single
             // value.

@@ -119,35 +119,35 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Int, "KEY", "Element ID", "Element ID", "", GH_ParamAccess.item, RequireOptionEnum.Required);
             // LOADTYPE is DisplayOnly and decides whether AddUserParameter expands a named
             // pressure type (2) or uses the direct force inputs.
-            data.AddParameter(MParameterInputType.Int, "LOADTYPE", "Type", "Type", "", GH_ParamAccess.item, RequireOptionEnum.DisplayOnly, propkey: "O");
+            data.AddParameter(MParameterInputType.Int, "LOADTYPE", "Type", "Type", "", GH_ParamAccess.item, RequireOptionEnum.DisplayOnly, listPath: "O");
             data.AddParameter(MParameterInputType.Int, "ID", "Serial Number", "Serial Number", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Optional, 0);
             data.AddParameter(MParameterInputType.Text, "GROUP_NAME", "Load Group Name", "Load Group Name", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Optional);
-            data.AddParameter(MParameterInputType.Text, "LCNAME", "Load Case Name", "Load Case Name", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Required, ignorename: "LOADTYPE=1");
+            data.AddParameter(MParameterInputType.Text, "LCNAME", "Load Case Name", "Load Case Name", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Required, cond: "LOADTYPE=1");
             data.AddParameter(MParameterInputType.Text, "CMD", "Command Type", "Command Type", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Fixed, "PRES");
             data.AddParameter(MParameterInputType.Text, "ELEM_TYPE", "Element Type", "Element Type", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Fixed, "SOLID");
             data.AddParameter(MParameterInputType.Text, "FACE_EDGE_TYPE_SOLID", "Pressure Face / Edge", "Pressure Face / Edge", "ITEMS\\0\\FACE_EDGE_TYPE", GH_ParamAccess.item, RequireOptionEnum.Fixed, "PRES");
             // The type name is only used when LOADTYPE=2; it must match a NAME in the "PSLT"
             // database or AddUserParameter throws.
-            data.AddParameter(MParameterInputType.Text, "LOADTYPENAME", "Pressure Load Type Name", "Pressure Load Type Name", "", GH_ParamAccess.item, RequireOptionEnum.DisplayOnly, ignorename: "LOADTYPE=2");
-            data.AddParameter(MParameterInputType.Text, "DIRECTION", "Direction", "Direction", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Optional, "NORMAL", propkey: "PRES\\DIRECTION_SOLID");
-            data.AddParameter(MParameterInputType.Number, "VECTORS0", "Vector X", "Vector X", "ITEMS\\0\\VECTORS\\0", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "DIRECTION=VECTOR");
-            data.AddParameter(MParameterInputType.Number, "VECTORS1", "Vector Y", "Vector Y", "ITEMS\\0\\VECTORS\\1", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "DIRECTION=VECTOR");
-            data.AddParameter(MParameterInputType.Number, "VECTORS2", "Vector Z", "Vector Z", "ITEMS\\0\\VECTORS\\2", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "DIRECTION=VECTOR");
-            data.AddParameter(MParameterInputType.Bool, "OPT_PROJECTION", "Projection Option", "Projection Option", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Optional, false, ignorename: "DIRECTION=GX|GY|GZ");
-            data.AddParameter(MParameterInputType.Bool, "UNIFORM", "Uniform Load", "Uniform Load", "", GH_ParamAccess.item, RequireOptionEnum.DisplayOnly, true, ignorename: "LOADTYPE=1");
+            data.AddParameter(MParameterInputType.Text, "LOADTYPENAME", "Pressure Load Type Name", "Pressure Load Type Name", "", GH_ParamAccess.item, RequireOptionEnum.DisplayOnly, cond: "LOADTYPE=2");
+            data.AddParameter(MParameterInputType.Text, "DIRECTION", "Direction", "Direction", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Optional, "NORMAL", listPath: "PRES\\DIRECTION_SOLID");
+            data.AddParameter(MParameterInputType.Number, "VECTORS0", "Vector X", "Vector X", "ITEMS\\0\\VECTORS\\0", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "DIRECTION=VECTOR");
+            data.AddParameter(MParameterInputType.Number, "VECTORS1", "Vector Y", "Vector Y", "ITEMS\\0\\VECTORS\\1", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "DIRECTION=VECTOR");
+            data.AddParameter(MParameterInputType.Number, "VECTORS2", "Vector Z", "Vector Z", "ITEMS\\0\\VECTORS\\2", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "DIRECTION=VECTOR");
+            data.AddParameter(MParameterInputType.Bool, "OPT_PROJECTION", "Projection Option", "Projection Option", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Optional, false, cond: "DIRECTION=GX|GY|GZ");
+            data.AddParameter(MParameterInputType.Bool, "UNIFORM", "Uniform Load", "Uniform Load", "", GH_ParamAccess.item, RequireOptionEnum.DisplayOnly, true, cond: "LOADTYPE=1");
             // FORCE1..4 and the *_UNI set write to the same FORCES slots; the ignorename condition
             // on UNIFORM decides which set applies.
-            data.AddParameter(MParameterInputType.Number, "FORCE1", "P1", "P1", "ITEMS\\0\\FORCES\\1", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "UNIFORM=FALSE");
-            data.AddParameter(MParameterInputType.Number, "FORCE2", "P2", "P2", "ITEMS\\0\\FORCES\\2", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "UNIFORM=FALSE");
-            data.AddParameter(MParameterInputType.Number, "FORCE3", "P3", "P3", "ITEMS\\0\\FORCES\\3", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "UNIFORM=FALSE");
-            data.AddParameter(MParameterInputType.Number, "FORCE4", "P4", "P4", "ITEMS\\0\\FORCES\\4", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "UNIFORM=FALSE");
+            data.AddParameter(MParameterInputType.Number, "FORCE1", "P1", "P1", "ITEMS\\0\\FORCES\\1", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "UNIFORM=FALSE");
+            data.AddParameter(MParameterInputType.Number, "FORCE2", "P2", "P2", "ITEMS\\0\\FORCES\\2", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "UNIFORM=FALSE");
+            data.AddParameter(MParameterInputType.Number, "FORCE3", "P3", "P3", "ITEMS\\0\\FORCES\\3", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "UNIFORM=FALSE");
+            data.AddParameter(MParameterInputType.Number, "FORCE4", "P4", "P4", "ITEMS\\0\\FORCES\\4", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "UNIFORM=FALSE");
             // In uniform mode only PU, in FORCES\\0, is editable, and P1..P4 are fixed at 0.
-            data.AddParameter(MParameterInputType.Number, "FORCE0_UNI", "PU", "PU", "ITEMS\\0\\FORCES\\0", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, ignorename: "UNIFORM=TRUE");
-            data.AddParameter(MParameterInputType.Number, "FORCE1_UNI", "P1", "P1", "ITEMS\\0\\FORCES\\1", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, ignorename: "UNIFORM=TRUE");
-            data.AddParameter(MParameterInputType.Number, "FORCE2_UNI", "P2", "P2", "ITEMS\\0\\FORCES\\2", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, ignorename: "UNIFORM=TRUE");
-            data.AddParameter(MParameterInputType.Number, "FORCE3_UNI", "P3", "P3", "ITEMS\\0\\FORCES\\3", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, ignorename: "UNIFORM=TRUE");
-            data.AddParameter(MParameterInputType.Number, "FORCE4_UNI", "P4", "P4", "ITEMS\\0\\FORCES\\4", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, ignorename: "UNIFORM=TRUE");
-            data.AddParameter(MParameterInputType.Int, "EDGE_FACE", "Solid Face", "Solid Face", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Required, propkey: "PRES\\EDGE_FACE_SOLID");
+            data.AddParameter(MParameterInputType.Number, "FORCE0_UNI", "PU", "PU", "ITEMS\\0\\FORCES\\0", GH_ParamAccess.item, RequireOptionEnum.Optional, 0, cond: "UNIFORM=TRUE");
+            data.AddParameter(MParameterInputType.Number, "FORCE1_UNI", "P1", "P1", "ITEMS\\0\\FORCES\\1", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, cond: "UNIFORM=TRUE");
+            data.AddParameter(MParameterInputType.Number, "FORCE2_UNI", "P2", "P2", "ITEMS\\0\\FORCES\\2", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, cond: "UNIFORM=TRUE");
+            data.AddParameter(MParameterInputType.Number, "FORCE3_UNI", "P3", "P3", "ITEMS\\0\\FORCES\\3", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, cond: "UNIFORM=TRUE");
+            data.AddParameter(MParameterInputType.Number, "FORCE4_UNI", "P4", "P4", "ITEMS\\0\\FORCES\\4", GH_ParamAccess.item, RequireOptionEnum.Fixed, 0, cond: "UNIFORM=TRUE");
+            data.AddParameter(MParameterInputType.Int, "EDGE_FACE", "Solid Face", "Solid Face", "ITEMS\\0\\", GH_ParamAccess.item, RequireOptionEnum.Required, listPath: "PRES\\EDGE_FACE_SOLID");
             data.Output = new MParameter(MParameterInputType.Data, "SolidPressureLoads", "Solid Pressure Loads", "Solid Pressure Loads", "Solid Pressure Loads", GH_ParamAccess.item, RequireOptionEnum.Required);
         }
     }

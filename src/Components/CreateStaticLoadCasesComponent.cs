@@ -34,7 +34,7 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Text, "NAME", "Load Case Name", "Load Case Name", "", GH_ParamAccess.item, RequireOptionEnum.Required);
             // The allowed TYPE values come from the "Load\\LoadCaseType" property list.
             data.AddParameter(MParameterInputType.Text, "TYPE", "Load Type", "Load Type", "", GH_ParamAccess.item, RequireOptionEnum.Required,
-              defObj: null, propkey: "Load\\LoadCaseType", ignorename: "", unit: null);
+              defObj: null, listPath: "Load\\LoadCaseType", cond: "");
             data.AddParameter(MParameterInputType.Text, "DESC", "Description", "Description", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
             data.Output = new MParameter(MParameterInputType.Data, "StaticLoadCases", "Static Load Cases", "Static Load Cases", "Static Load Cases", GH_ParamAccess.item, RequireOptionEnum.Required);
         }

@@ -119,15 +119,15 @@ namespace GrasshopperNorbeviaLink.Components
             ,string cond=null // condition of valid check
             ,string replace = null // replace value with key
             // the names another version of this method used, mapped onto the ones above
-            ,RequireOptionEnum? requireOption = null, object value = null, object defObj = null, object unit = null
-            ,string userData = null, string propkey = null, string parameterName = null, string paramPath = null, string dataPath = null, string type = null
-            ,string userFilter = null, string conditionals = null, string condition = null, string ignorename = null, string expression = null
+            ,RequireOptionEnum? requireOption = null, object value = null, object defObj = null
+            ,string userData = null
+            ,string userFilter = null, string conditionals = null, string condition = null, string expression = null
             )
         {
             required = requireOption ?? required;
             defaultValue = defaultValue ?? value ?? defObj;
-            listPath = listPath ?? userData ?? propkey ?? parameterName ?? paramPath ?? dataPath ?? type;
-            cond = cond ?? userFilter ?? conditionals ?? condition ?? ignorename ?? expression;
+            listPath = listPath ?? userData;
+            cond = cond ?? userFilter ?? conditionals ?? condition ?? expression;
             // An empty JSON path falls back to the parameter key, and a path ending in a backslash
             // gets the key appended, e.g. "ITEMS\0\" with key "NAME" gives "ITEMS\0\NAME".
             if (string.IsNullOrEmpty(jKey))
