@@ -10,7 +10,6 @@ using System.Linq;
 using GrasshopperNorbeviaLink.Base;
 using GrasshopperNorbeviaLink.LocalDB;
 using GrasshopperNorbeviaLink.Properties;
-using Scene = Rhino.Display.RhinoViewport; //Scene to Viewport
 
 
 namespace GrasshopperNorbeviaLink.Components

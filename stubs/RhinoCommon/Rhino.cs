@@ -23,8 +23,6 @@ namespace Rhino
 
 namespace Rhino.Display
 {
-    public class RhinoViewport { }
-
     /// <summary>Records every draw call as (kind "Curve"/"Line"/"Point", geometry, colour, thickness).</summary>
     public class DisplayPipeline
     {
