@@ -413,7 +413,7 @@ namespace GrasshopperNorbeviaLink.UI
             if (channel == GH_CanvasChannel.Objects)
             {
                 Pen SpacerPen = new Pen(DropDownColours.SpacerColour);
-                Pen BorderColour = new Pen(DropDownColours.BorderColour) { Width = 0.5F };
+                Pen borderPen = new Pen(DropDownColours.BorderColour) { Width = 0.5F };
                 Font dft = GH_FontServer.Small;
                 // Font sizes are divided by UiScale here and in MaxTextWidth so drawn and measured
                 // widths stay consistent.
@@ -434,17 +434,17 @@ namespace GrasshopperNorbeviaLink.UI
                     {
                         Font ddft = new Font(GH_FontServer.FamilyStandard, 7f);
                         ddft = new Font(ddft.FontFamily, ddft.Size / GH_GraphicsUtil.UiScale, FontStyle.Regular);
-                        Brush WhiteBrush = DropDownColours.AnnotationTextDark;
+                        Brush textBrush = DropDownColours.AnnotationTextDark;
                         SolidBrush GrayBrush = new SolidBrush(Color.LightGray);
                         graphics.FillRectangle(GrayBrush, this.BorderBound[i]);
-                        graphics.DrawRectangle(BorderColour, this.BorderBound[i].X, this.BorderBound[i].Y, this.BorderBound[i].Width, this.BorderBound[i].Height);
+                        graphics.DrawRectangle(borderPen, this.BorderBound[i].X, this.BorderBound[i].Y, this.BorderBound[i].Width, this.BorderBound[i].Height);
                         DropDownInput.Item item = _displayTextDic[input.Key];
 
-                        graphics.DrawString(item.Text, ddft, WhiteBrush, TextBound[i], GH_TextRenderingConstants.NearCenter);
+                        graphics.DrawString(item.Text, ddft, textBrush, TextBound[i], GH_TextRenderingConstants.NearCenter);
                         DrawDropDownButton(graphics, new PointF(this.ButtonBound[i].X + this.ButtonBound[i].Width / 2f, this.ButtonBound[i].Y + this.ButtonBound[i].Height / 2f), Color.DarkGray, 15);
                         ddft = new Font(GH_FontServer.FamilyStandard, 7f);
                         ddft = new Font(ddft.FontFamily, ddft.Size / GH_GraphicsUtil.UiScale, FontStyle.Regular);
-                        WhiteBrush = DropDownColours.AnnotationTextDark;
+                        textBrush = DropDownColours.AnnotationTextDark;
                         if (this.unfolded[i])
                         {
                             Pen DarkGrayPen = new Pen(Brushes.Gray);
@@ -493,11 +493,11 @@ namespace GrasshopperNorbeviaLink.UI
                                 // otherwise draw clipped glyphs.
                                 if (this.dropdownBounds[i][j].Height > 2)
                                 {
-                                    graphics.DrawString(items[j].Text, ddft, WhiteBrush, this.dropdownBounds[i][j], GH_TextRenderingConstants.NearCenter);
+                                    graphics.DrawString(items[j].Text, ddft, textBrush, this.dropdownBounds[i][j], GH_TextRenderingConstants.NearCenter);
                                 }
 
                             }
-                            graphics.DrawRectangle(BorderColour, dropdownBound[i].X, dropdownBound[i].Y, dropdownBound[i].Width, dropdownBound[i].Height);
+                            graphics.DrawRectangle(borderPen, dropdownBound[i].X, dropdownBound[i].Y, dropdownBound[i].Width, dropdownBound[i].Height);
                             Pen scrollPen = new Pen(new SolidBrush(Color.FromArgb(drag ? 160 : 120, Color.Black)));
                             scrollPen.Width = scrollBar.Width - 2;
                             scrollPen.StartCap = LineCap.Round; 
