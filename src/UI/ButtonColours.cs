@@ -37,7 +37,7 @@ namespace GrasshopperNorbeviaLink.UI
         public static Brush AnnotationTextBright { get => Brushes.White; }
 
         // clickable area colours
-        public static Brush ClickedButtonColour { get => new SolidBrush(WhiteOverlay(Primary, 0.32)); }
+        public static Brush ClickedButtonColour { get => new SolidBrush(Primary_light); }
         public static Brush HoverButtonColour { get => new SolidBrush(Overlay(Primary, Color.Black, 0.04)); }
 
         public static Color HoverBorderColour { get => WhiteOverlay(Primary, 0.86); }
