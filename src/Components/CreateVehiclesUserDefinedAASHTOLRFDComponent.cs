@@ -12,7 +12,7 @@ namespace GrasshopperNorbeviaLink.Components
     /// </summary>
     public class CreateVehiclesUserDefinedAASHTOLRFDComponent : MComponentBase3
     {
-        #region Revit Related
+        #region Exposure
 
             /// <summary>
             /// Hidden in both the Civil and Gen ribbons, so it is reached only by search or from

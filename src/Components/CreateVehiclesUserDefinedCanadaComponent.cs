@@ -12,7 +12,7 @@ namespace GrasshopperNorbeviaLink.Components
     /// </summary>
     public class CreateVehiclesUserDefinedCanadaComponent : MComponentBase3
     {
-        #region Revit Related
+        #region Exposure
 
             public override GH_Exposure ExposureCivil => GH_Exposure.hidden;
 
