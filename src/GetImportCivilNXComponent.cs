@@ -195,11 +195,11 @@ namespace GrasshopperNorbeviaLink
             {
                 if (dic.ContainsKey(name) == false)
                 {
-                    var inputIndex = this.Params.IndexOfOutputParam(name);
-                    if (inputIndex >= 0)
+                    var outputIndex = this.Params.IndexOfOutputParam(name);
+                    if (outputIndex >= 0)
                     {
-                        var input = this.Params.Output[inputIndex];
-                        Params.UnregisterOutputParameter(input, true);
+                        var output = this.Params.Output[outputIndex];
+                        Params.UnregisterOutputParameter(output, true);
                     }
                 }
             }

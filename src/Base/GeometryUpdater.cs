@@ -24,7 +24,7 @@ namespace GrasshopperNorbeviaLink.Base
         {
 
         }
-        static GeometryUpdater _local;
+        static GeometryUpdater _instance;
 
         /// <summary>
         /// Keyed by component, then by solve iteration, so a re-solve of the same iteration
@@ -76,11 +76,11 @@ namespace GrasshopperNorbeviaLink.Base
         /// </summary>
         public static void Update(MComponentBase3 component, IGH_DataAccess dA)
         {
-            if (_local == null)
+            if (_instance == null)
             {
-                _local = new GeometryUpdater();
+                _instance = new GeometryUpdater();
             }
-            _local.SolveInstance(component,dA);
+            _instance.SolveInstance(component,dA);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace GrasshopperNorbeviaLink.Base
                     pointDic.Add(node.MObjectId, pt);
                 }
 
-                List<MData> mParameterList = new List<MData>();
+                List<MData> records = new List<MData>();
                 // Takes a snapshot of the shared dictionary under the lock and empties it, so
                 // solves may keep adding entries and each update posts only newer solves.
                 Dictionary<MComponentBase3, Dictionary<int, IGH_DataAccess>> snapshot;
@@ -131,20 +131,20 @@ namespace GrasshopperNorbeviaLink.Base
                     foreach (var iterationKey in iterationKeys)
                     {
                         var da = iterationDic[iterationKey];
-                        var mParameter = new MData(mCompnent.Data);
-                        foreach (var param in mParameter.GetParameterList())
+                        var record = new MData(mCompnent.Data);
+                        foreach (var param in record.GetParameterList())
                         {
                             mCompnent.GetData(da, param);
                         }
 
-                        mCompnent.AddUserParameter2(mParameter);
-                        mParameter.Build();
-                        var nodeId = mParameter.JSon["NODE"][0];
-                        mParameterList.Add(mParameter);
+                        mCompnent.AddUserParameter2(record);
+                        record.Build();
+                        var nodeId = record.JSon["NODE"][0];
+                        records.Add(record);
                     }
                 }
 
-                foreach (var p in mParameterList)
+                foreach (var p in records)
                 {
                     // Posts only after every component has built its data, so a failure partway
                     // through sends nothing.

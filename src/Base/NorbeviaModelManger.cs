@@ -187,9 +187,9 @@ namespace GrasshopperNorbeviaLink.Base
                     uniqList.AddRange(added.Select(x => x.Id));
                     // Ids already in the model that belong to these components or to this batch
                     // are deleted first, then re-put with merged content.
-                    List<int> unCommited = uniqList.Where(x => currIds.Contains(x)).Distinct().ToList();
+                    List<int> idsInModel = uniqList.Where(x => currIds.Contains(x)).Distinct().ToList();
                     string deleteIDString = "";
-                    foreach (int id in unCommited)
+                    foreach (int id in idsInModel)
                     {
                         if (deleteIDString.Length > 0)
                             deleteIDString += ",";
@@ -465,7 +465,7 @@ namespace GrasshopperNorbeviaLink.Base
             List<string> KeyList = new List<string>();
             foreach (MObject obj in MObject.Parse(jObject))
             {
-                int compId = obj.MObjectId;
+                int objectId = obj.MObjectId;
                 string apiKey = obj.APIKey;
                 List<int> idList = new List<int> { 0 };
                 JArray array = obj.JSon["ITEMS"] as JArray;
@@ -480,7 +480,7 @@ namespace GrasshopperNorbeviaLink.Base
                 }
                 foreach (int id in idList)
                 {
-                    string currKey = $"{apiKey}/{compId}/{id}";
+                    string currKey = $"{apiKey}/{objectId}/{id}";
                     KeyList.Add(currKey);
                 }
             }

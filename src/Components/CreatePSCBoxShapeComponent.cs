@@ -911,12 +911,12 @@ namespace GrasshopperNorbeviaLink.Components
                     else  // Left 조인트 + Right 조인트 (대칭이면 Left 값 사용)
                     {
                         bool[] jointBool = new bool[2];
-                        bool obdHasRight = GetPscbJointBool(obd, "J(LR)1");
-                        jointBool[0] = obdHasRight;
+                        bool leftJoint = GetPscbJointBool(obd, "J(LR)1");
+                        jointBool[0] = leftJoint;
                         // With symmetry on, both joints share the left flag. With it off, the
                         // right flag comes from the right outer set and reads false when that set
                         // is not connected.
-                        jointBool[1] = isSym ? obdHasRight : GetPscbJointBool(obdR, "J(LR)1");
+                        jointBool[1] = isSym ? leftJoint : GetPscbJointBool(obdR, "J(LR)1");
 
                         for (int i = 0; i < jointBool.Length; i++)
                         {

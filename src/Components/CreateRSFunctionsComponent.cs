@@ -438,15 +438,15 @@ namespace GrasshopperNorbeviaLink.Components
                 // Index 0 or index 1 holding any value counts as the low pair being present. In
                 // that case the family is skipped, so a value the user entered at \0 or \1 is
                 // never overwritten by a default.
-                bool idx0Defined = paramList.Any(p => (p.JKey == $"{prefix}\\0" || p.JKey == $"{prefix}\\1") && p.Value != null);
+                bool hasLowPair = paramList.Any(p => (p.JKey == $"{prefix}\\0" || p.JKey == $"{prefix}\\1") && p.Value != null);
                 // Tells whether anything was entered at index 2 or 3. Without such a value the
                 // family is left as it is.
-                bool hasLowerPair = paramList.Any(p => (p.JKey == $"{prefix}\\2" || p.JKey == $"{prefix}\\3") && p.Value != null);
+                bool hasHighPair = paramList.Any(p => (p.JKey == $"{prefix}\\2" || p.JKey == $"{prefix}\\3") && p.Value != null);
                 // Defaults are written only when both low slots are empty and at least one of \2
                 // or \3 has a value. For example, if only Sms_TAI (VAL\aSRA\2) and Sm1_TAI
                 // (VAL\aSRA\3) are set, VAL\aSRA\0 becomes 0.5 and VAL\aSRA\1 becomes 0.3. A
                 // family with nothing set at \0 to \3 gets no defaults at all.
-                if (idx0Defined || !hasLowerPair) continue;
+                if (hasLowPair || !hasHighPair) continue;
 
                 // Set existing items at index 0 and 1, or add them with the default values
                 var p0 = paramList.FirstOrDefault(p => p.JKey == $"{prefix}\\0");

@@ -145,16 +145,16 @@ namespace GrasshopperNorbeviaLink.Components
             }
             
             // LOADCASE 값 처리
-            var periodParam = data.GetParameterList().FirstOrDefault(x => x.Key == "LOADCASE");
+            var loadCaseParam = data.GetParameterList().FirstOrDefault(x => x.Key == "LOADCASE");
             // The value is rewritten in place as a search key, not as the final API value.
-            if (periodParam?.Value != null)
+            if (loadCaseParam?.Value != null)
             {
                 // LOADCASE를 검색키로 변경: "LCNAME(ANAL)" 형식
-                var periodValue = periodParam.Value;
+                var loadCaseValue = loadCaseParam.Value;
                 string searchKey = null;
                 
                 // JSON 객체인지 확인하고 검색키 추출
-                if (periodValue is string jsonStr)
+                if (loadCaseValue is string jsonStr)
                 {
                     try
                     {
@@ -188,7 +188,7 @@ namespace GrasshopperNorbeviaLink.Components
                         searchKey = jsonStr; // JSON 파싱 실패 시 원본 문자열 사용
                     }
                 }
-                else if (periodValue is Newtonsoft.Json.Linq.JObject jsonObj)
+                else if (loadCaseValue is Newtonsoft.Json.Linq.JObject jsonObj)
                 {
                     var lcName = jsonObj.Value<string>("LCNAME");
                     var anl = jsonObj.Value<string>("ANAL");
@@ -207,7 +207,7 @@ namespace GrasshopperNorbeviaLink.Components
                 {
                     // If no search key is found, for example a JObject without LCNAME, the
                     // original value is left unchanged.
-                    periodParam.Value = searchKey;
+                    loadCaseParam.Value = searchKey;
                 }
             }
 

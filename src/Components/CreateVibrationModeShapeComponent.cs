@@ -145,7 +145,7 @@ namespace GrasshopperNorbeviaLink.Components
                 data.RemoveParameter("ELEM_INPUT");
                 
                 List<int> numbers = new List<int>();
-                string elementName = null; // For STRUCTURE_GROUP_NAME
+                string groupName = null; // For STRUCTURE_GROUP_NAME
                 
                 // Process each element input
                 if (elemInputParam.Value is IList elemList)
@@ -193,9 +193,9 @@ namespace GrasshopperNorbeviaLink.Components
                             {
                                 // It's a name (will create STRUCTURE_GROUP_NAME parameter)
                                 // Only take the first text/name
-                                if (elementName == null)
+                                if (groupName == null)
                                 {
-                                    elementName = elemStr;
+                                    groupName = elemStr;
                                 }
                             }
                         }
@@ -233,7 +233,7 @@ namespace GrasshopperNorbeviaLink.Components
                         else
                         {
                             // It's a name
-                            elementName = singleStr;
+                            groupName = singleStr;
                         }
                     }
                 }
@@ -247,10 +247,10 @@ namespace GrasshopperNorbeviaLink.Components
                 }
                 
                 // Add STRUCTURE_GROUP_NAME parameter if we have a name
-                if (!string.IsNullOrEmpty(elementName))
+                if (!string.IsNullOrEmpty(groupName))
                 {
                     MParameter nameParam = new MParameter(MParameterInputType.Text, "STRUCTURE_GROUP_NAME", "Structure Group Name", "Structure Group Name", "NODE_ELEMS\\", GH_ParamAccess.item, RequireOptionEnum.Fixed, null);
-                    nameParam.Value = elementName;
+                    nameParam.Value = groupName;
                     data.AddParameter(nameParam);
                 }
             }

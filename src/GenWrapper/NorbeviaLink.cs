@@ -814,11 +814,11 @@ namespace GenWrapper
 
           // Several MData may share a key. Their ITEMS arrays are merged by ID, a later entry
           // replacing an earlier one with the same ID, and other fields merge into one record.
-          string testK = itm.Key.ToString();
+          string idKey = itm.Key.ToString();
 
           if (allKeys.Contains(itm.Key))
           {
-            JObject itemDataJson = editJSon[testK] as JObject;
+            JObject itemDataJson = editJSon[idKey] as JObject;
             if(itemDataJson!=null && itemDataJson.ContainsKey("ITEMS"))
             {
               JArray itemsJson = itemDataJson["ITEMS"] as JArray;
@@ -843,13 +843,13 @@ namespace GenWrapper
             }
             else
             {
-              editJSon[testK] = itm.JSon;
+              editJSon[idKey] = itm.JSon;
             }
             
           }
           else
           {
-            JObject itemDataJson = addJSon[testK] as JObject;
+            JObject itemDataJson = addJSon[idKey] as JObject;
             if(itemDataJson != null && itemDataJson.ContainsKey("ITEMS"))
             {
               JArray itemsJson = itemDataJson["ITEMS"] as JArray;
@@ -870,7 +870,7 @@ namespace GenWrapper
             }
             else
             {
-              addJSon[testK] = itm.JSon;
+              addJSon[idKey] = itm.JSon;
             }
             
           }
