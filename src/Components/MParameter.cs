@@ -28,7 +28,7 @@ namespace GrasshopperNorbeviaLink.Components
 
 
         private bool _visible;
-        public MParameter(MParameterInputType inputType, string key, string fullName, string desc = null, string jKey = null,
+        public MParameter(MParameterInputType inputType, string key, string fullName, string desc, string jKey = null,
             GH_ParamAccess access = GH_ParamAccess.item, RequireOptionEnum optional = RequireOptionEnum.Required, object defaultValue = null,
             string dropDownitemList = null, string visibleCondtion = null, string replace = null,
             // the names another version of this constructor used, mapped onto the ones above
