@@ -373,8 +373,8 @@ namespace GenWrapper
       }
 
       /// <summary>
-      /// Only ids already present in the local cache are changed. Unknown ids in json are ignored,
-      /// and the record is marked ToAdd under CompId.
+      /// An id not yet in the local cache gets a new record there. Each record is marked ToAdd
+      /// under CompId.
       /// </summary>
       internal bool Post(Guid CompId, string command, JObject json, bool assign = true)
       {
@@ -392,6 +392,8 @@ namespace GenWrapper
         {
           JObject j = item.Value as JObject;
           int id = int.Parse(item.Key);
+          if (!db.ContainsKey(id))
+            db.Add(id, new DBItem(key, CompId, id, j));
           if (db.ContainsKey(id))
           {
             var dbItem = db[id];
@@ -450,6 +452,8 @@ namespace GenWrapper
         {
           JObject j = item.Value as JObject;
           int id = int.Parse(item.Key);
+          if (!db.ContainsKey(id))
+            db.Add(id, new DBItem(key, CompId, id, j));
           if (db.ContainsKey(id))
           {
             var dbItem = db[id];
@@ -582,7 +586,8 @@ namespace GenWrapper
 
       /// <summary>
       /// Server keys must all be integers, because int.Parse runs on each one. The result is a copy
-      /// of the local dictionary, so callers can change it without touching the cache.
+      /// of the local dictionary with the server records it lacks added as stored (DB) items, so
+      /// pending local edits win and callers can change it without touching the cache.
       /// </summary>
       private Dictionary<int, DBItem> GetDBAll(string apiKey, bool exceptRemove = false)
       {
@@ -593,6 +598,8 @@ namespace GenWrapper
         foreach (var itm in server)
         {
           int id = int.Parse(itm.Key);
+          if (!local.ContainsKey(id))
+            local.Add(id, new DBItem(apiKey, Guid.Empty, id, itm.Value.DeepClone() as JObject) { Status = DBStatus.DB });
         }
         Dictionary<int, DBItem> newDic = new Dictionary<int, DBItem>();
         if (exceptRemove)

@@ -81,6 +81,15 @@ namespace GrasshopperNorbeviaLink.Tests
                 Assert.Equal(Enumerable.Range(1, 15).Where(i => i != 4).Select(i => i.ToString()), ApiServer.Table("NODE").Properties().Select(p => p.Name));
                 Assert.Equal(new[] { 1.0, 1, 0 }, new[] { "V1X", "V1Y", "V1Z" }.Select(k => (double)ApiServer.Table("SKEW")["2"][k]));
                 Assert.Equal(new[] { "[1,2]" }, ApiServer.Output("ids", "NodeIds"));
+
+                // The link's node lookup sees the server's nodes and keeps the node it adds at the free id 4.
+                var owner = System.Guid.NewGuid();
+                Assert.Equal(2, GenWrapper.NorbeviaLink.GetNodeIndex(owner, new Rhino.Geometry.Point3d(6, 0, 0.5)));
+                Assert.Equal(4, GenWrapper.NorbeviaLink.GetNodeIndex(owner, new Rhino.Geometry.Point3d(20, 0, 0)));
+                GenWrapper.NorbeviaLink.Get("/DB/NODE", out var nodes);
+                GenWrapper.NorbeviaLink.UpdateEnd();
+                Assert.Equal(Enumerable.Range(1, 15).Select(i => i.ToString()), nodes.Properties().Select(p => p.Name).OrderBy(int.Parse));
+                Assert.Equal(20.0, (double)nodes["4"]["X"]);
             }
         }
 
