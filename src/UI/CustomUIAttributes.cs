@@ -1052,9 +1052,9 @@ namespace GrasshopperNorbeviaLink.UI
                 // Always show checkbox and text
                 DrawInputLabel(graphics, input.NickName, bounds.TextBounds, font);
                 
-                if (_displayTextDic.ContainsKey(input.Key))
+                // An input whose conditions offer no items holds an empty item and gets no box.
+                if (_displayTextDic.ContainsKey(input.Key) && bool.TryParse(_displayTextDic[input.Key].Value, out bool value))
                 {
-                    bool value = bool.Parse(_displayTextDic[input.Key].Value);
                     DrawCheckbox(graphics, bounds.ButtonBounds, value);
                 }
             }
@@ -1482,7 +1482,7 @@ namespace GrasshopperNorbeviaLink.UI
             var selectedItem = items[selectedIndex];
             
             // Check if selection changed
-            if (_displayTextDic[input.Key].Equals(selectedItem))
+            if (_displayTextDic.TryGetValue(input.Key, out var currentItem) && currentItem.Equals(selectedItem))
             {
                 unfolded[index] = false;
                 Invalidate(sender);
@@ -1513,7 +1513,8 @@ namespace GrasshopperNorbeviaLink.UI
                     continue;
                     
                 var availableItems = FindItems(otherInput);
-                var currentSelection = _displayTextDic[otherInput.Key];
+                // An input whose list had no items when it was added has no entry yet.
+                _displayTextDic.TryGetValue(otherInput.Key, out var currentSelection);
                 
                 if (!availableItems.Contains(currentSelection))
                 {
