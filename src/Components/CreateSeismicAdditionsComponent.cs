@@ -48,7 +48,7 @@ namespace GrasshopperNorbeviaLink.Components
                 foreach (var item in list)
                 {
                     if (item is string s) names.Add(s);
-                    else if (item != null) names.Add(item.ToString());
+                    else names.Add(item?.ToString()); // a null keeps its slot beside its values
                 }
             }
             else

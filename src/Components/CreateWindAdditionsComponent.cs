@@ -74,11 +74,11 @@ namespace GrasshopperNorbeviaLink.Components
                     {
                         storyNameList.Add(str);
                     }
-                    else if (item != null)
+                    else
                     {
-                        // Non-string items are converted with ToString, and null items are
-                        // skipped, which shifts the following names to lower indexes.
-                        storyNameList.Add(item.ToString());
+                        // Non-string items are converted with ToString. A null item keeps its
+                        // slot, so the following names stay at the indexes of their values.
+                        storyNameList.Add(item?.ToString());
                     }
                 }
             }
