@@ -41,9 +41,8 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "SCALE_FACTOR_Y", "Scale Y", "Scale Y", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
             data.AddParameter(MParameterInputType.Data, "USER", "Seismic Pressure(User)", "Seismic Pressure(User)", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
             data.AddParameter(MParameterInputType.Data, "ADDITIONS", "Seismic Additions", "Seismic Additions", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
-            // ACCIDENT_ECCEN_X and ACCIDENT_ECCEN_Y both map to the same path,
-            // SEIS\TORSIONAL_AMPLIFICATION, so with both filled in, how the two values combine
-            // depends on how the base class writes a path that is already set.
+            // ACCIDENT_ECCEN_X and ACCIDENT_ECCEN_Y are written under their own keys; both offer
+            // the choices of the list SEIS\TORSIONAL_AMPLIFICATION.
             data.AddParameter(MParameterInputType.Int, "ACCIDENT_ECCEN_X", "Accidental Eccentricity X", "Accidental Eccentricity X", "", GH_ParamAccess.item, RequireOptionEnum.Optional, null, @"SEIS\TORSIONAL_AMPLIFICATION");
             data.AddParameter(MParameterInputType.Int, "ACCIDENT_ECCEN_Y", "Accidental Eccentricity Y", "Accidental Eccentricity Y", "", GH_ParamAccess.item, RequireOptionEnum.Optional, null, @"SEIS\TORSIONAL_AMPLIFICATION");
             // Both torsion flags default to false, so they are sent even when the inputs are left

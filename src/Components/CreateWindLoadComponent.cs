@@ -41,9 +41,8 @@ namespace GrasshopperNorbeviaLink.Components
             data.AddParameter(MParameterInputType.Number, "SCALE_FACTOR_Y", "Scale Y", "Scale Y", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
             data.AddParameter(MParameterInputType.Data, "USER", "Wind Parameter(User)", "Wind Parameter(User)", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
             data.AddParameter(MParameterInputType.Data, "ADDITIONS", "Wind Additions", "Wind Additions", "", GH_ParamAccess.item, RequireOptionEnum.Optional);
-            // Both wind eccentricities are Required and map to the same path,
-            // WIND\TORSIONAL_AMPLIFICATION, so how the X and Y values are combined is left to the
-            // base class.
+            // Both wind eccentricities are Required and written under their own keys; both offer
+            // the choices of the list WIND\TORSIONAL_AMPLIFICATION.
             data.AddParameter(MParameterInputType.Int, "WIND_ECCEN_X", "Wind Eccentricity X", "Wind Eccentricity X", "", GH_ParamAccess.item, RequireOptionEnum.Required, null, @"WIND\TORSIONAL_AMPLIFICATION");
             data.AddParameter(MParameterInputType.Int, "WIND_ECCEN_Y", "Wind Eccentricity Y", "Wind Eccentricity Y", "", GH_ParamAccess.item, RequireOptionEnum.Required, null, @"WIND\TORSIONAL_AMPLIFICATION");
             
